@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Registration : MonoBehaviour
+{
+    public Registration()
+    {
+
+    }
+
+    private void Start()
+    {  
+        SceneManager.LoadScene("crear cuenta");
+    }
+
+    private void FixedUpdate()
+    {
+    
+    }
+
+
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+using System;
+using System.IO;
+using UnityEngine.UI;
+
+
+public class UpdateRegistrationDB : MonoBehaviour
+{
+    string path;
+    int ID;
+    public TimedObjectDestruction camera;
+
+    public string username;
+    public InputField oldPassword;
+    public InputField newPassword;
+    public InputField newEmail;
+    AS_AccountInfo accountInfo = new AS_AccountInfo();
+    // Use this for initialization
+    void Start()
+    {
+		path = Application.persistentDataPath + "\\";
+
+        if (!Directory.Exists(path + "Local\\"))
+        {
+			Directory.CreateDirectory(path + "Local\\");
+        }
+
+        if (!Directory.Exists(path + "Accounts\\"))
+        {
+			Directory.CreateDirectory(path  + "Accounts\\");
+        }
+
+        ReadName();
+    }
+
+    void ReadName()
+    {
+		// Only the first line is used as the username; OpenText throws if the file is absent.
+		StreamReader passwordFile = File.OpenText(path + "Local\\CurrentAccount");
+        username = passwordFile.ReadLine();
+        LogInUsername(username);
+    }
+
+    void LogInUsername(string username)
+    {
+        // Each step starts only from the previous callback: login yields the ID, download fills
+        // accountInfo, and upload writes it back.
+        AS_MySQLFieldMethods.TryToLogin(username, oldPassword.text, LoginCallback);
+    }
+
+    void LoginCallback(string returnedMessage)
+    {
+
+        if (AS_ErrorHandling.IsAnError(returnedMessage))
+        {
+            return;
+        }
+
+        // A non-error login reply is the account ID as text; Convert.ToInt32 throws
+        // FormatException if it is not numeric.
+        ID = System.Convert.ToInt32(returnedMessage);
+
+        AS_MySQLFieldMethods.TryToDownload(accountInfo, ID, DownloadCallback);
+
+    }
+
+    void DownloadCallback(string message)
+    {
+        if (message.ToLower().Contains("error"))
+        {
+            AS_Methods.Log(this, LogType.Error, "Account System: " + message);
+            return;
+        }
+
+        // Only the password field changes; other fields keep the values just downloaded.
+        AS_MySQLFieldMethods.SetFieldValue(accountInfo, "password", newPassword.text);
+
+        AS_MySQLFieldMethods.TryToUpload(accountInfo, ID, UploadCallback);
+
+    }
+
+    void UploadCallback(string message)
+    {
+        if (message.ToLower().Contains("error"))
+        {
+            AS_Methods.Log(this, LogType.Error, "Account System: " + message);
+            return;
+        }
+
+        // Reached only when upload reports no error.
+        camera.enabled=true;
+
+        AS_Methods.Log(this, LogType.Log, "Account System: " + message + " - Add any custom Logic here!");
+
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
