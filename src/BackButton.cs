@@ -4,7 +4,7 @@ public class BackButton : MonoBehaviour {
 
     public TimedObjectDestruction camera;
     public NextScreen nextScreen;
-    public MenuButton menu;
+    public MenuOpener menu;
     public GameObject eventWindow;
     public GameObject temp;
 

@@ -1,6 +1,7 @@
 using SignInWithGALLALIX;
 using UnityEngine;
 using UnityEngine.UI;
+using System.IO;
 
 public class LoginDB : MonoBehaviour {
 
@@ -99,6 +100,9 @@ public class LoginDB : MonoBehaviour {
 	{
 		TempStoreData tempStoreData = temp.gameObject.GetComponent<TempStoreData>();
 		tempStoreData.id = ID.ToString();
+		path = Application.persistentDataPath + @"\";
+		Directory.CreateDirectory(path + @"Local\");
+		File.WriteAllText(path + @"Local\CurrentID", ID.ToString());
 
 		Debug.Log("Current ID saved!");
 		GetInfo();

@@ -54,7 +54,7 @@ public class RReadSpecificProfile : MonoBehaviour {
 		}
 
 		if(completeProfile){
-			idToRead = File.ReadAllText(path + "Local\\id.search");
+			idToRead = GameObject.Find("Temp").GetComponent<TempStoreData>().idToSearchProfile;
 			StartQuery();
 		}
 

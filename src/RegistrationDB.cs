@@ -1,6 +1,7 @@
 using UnityEngine;
 using SignInWithGALLALIX;
 using UnityEngine.UI;
+using System.IO;
 
 public class RegistrationDB : MonoBehaviour
 {
@@ -117,6 +118,9 @@ public class RegistrationDB : MonoBehaviour
 	{
 		TempStoreData tempStoreData = temp.gameObject.GetComponent<TempStoreData>();
 		tempStoreData.id = ID.ToString();
+		path = Application.persistentDataPath + @"\";
+		Directory.CreateDirectory(path + @"Local\");
+		File.WriteAllText(path + @"Local\CurrentID", ID.ToString());
 
 		Debug.Log("Current ID saved!");
 		StoreBasicAccountInfo();

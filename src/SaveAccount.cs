@@ -49,16 +49,16 @@ public class SaveAccount : MonoBehaviour {
 
 	void Start () {
 
-		path = Application.persistentDataPath + "/";
+		path = Application.persistentDataPath + "\\";
 
 		if(!Directory.Exists(path + "Local\\"))
 		{
 			Directory.CreateDirectory(path + "Local\\");
 		}
 		
-		if(!Directory.Exists(path + "Accounts/"))
+		if(!Directory.Exists(path + "Accounts\\"))
 		{
-			Directory.CreateDirectory(path + "Accounts/");
+			Directory.CreateDirectory(path + "Accounts\\");
 		}
 
 	}
@@ -130,7 +130,7 @@ public class SaveAccount : MonoBehaviour {
 
 
 
-		string PathServerEdit = path + "Accounts/" + localUsername + ".edit";
+		string PathServerEdit = path + "Accounts\\" + localUsername + ".edit";
 
 		if(File.Exists(PathServerEdit)){
 			File.Delete(PathServerEdit);

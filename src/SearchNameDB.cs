@@ -45,7 +45,6 @@ public class SearchNameDB : MonoBehaviour
 		{
 			foreach(AS_MySQLField field in accountInfo.fields)
 			{
-				List<string> valuesSource= new List<string>();
 				if (field.name == FieldToSearch)
 				{
 					AS_MySQLFieldMethods.TryToGetSimilar(
@@ -53,7 +52,7 @@ public class SearchNameDB : MonoBehaviour
 														field.name,
 														FieldToReturn,
 														false,
-														valuesSource,
+														similarAccountsInfo,
 														OnSimilarAccountsFound);
 					
 				}

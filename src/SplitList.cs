@@ -27,7 +27,7 @@ public class SplitList : MonoBehaviour {
 		TempStoreData tempData = temp.gameObject.GetComponent<TempStoreData>();
 
 		
-		if(tempData.profilesToSearch.Length > 3){
+		if(tempData.profilesToSearch.Length > 1){
 			IDS = tempData.profilesToSearch.Split(";"[0]);
 			FillPage();
 		}else{

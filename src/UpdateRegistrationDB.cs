@@ -73,7 +73,11 @@ public class UpdateRegistrationDB : MonoBehaviour
         }
 
         // Only the password field changes; other fields keep the values just downloaded.
-        AS_MySQLFieldMethods.SetFieldValue(accountInfo, "password", newPassword.text);
+        // Stored as the upper-case hex SHA-512 of the new password, as SettingsDB does.
+        byte[] hashValue = System.Security.Cryptography.SHA512.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(newPassword.text));
+        string passwordToSend = string.Empty;
+        for (int i = 0; i < hashValue.Length; i++) passwordToSend += System.Convert.ToString(hashValue[i], 16).PadLeft(2, '0').ToUpper();
+        AS_MySQLFieldMethods.SetFieldValue(accountInfo, "password", passwordToSend);
 
         AS_MySQLFieldMethods.TryToUpload(accountInfo, ID, UploadCallback);
 

@@ -18,7 +18,7 @@ public class reader : MonoBehaviour
 	void Update ()
 	{
 		if (File.Exists (path + "Accounts\\" + textName.text + ".edit")) {
-			StreamReader reader = File.OpenText (path + "\\Accounts\\" + textName.text + ".edit");
+			StreamReader reader = File.OpenText (path + "Accounts\\" + textName.text + ".edit");
 			text.text = reader.ReadLine ();
 			reader.Close ();
 		} else {

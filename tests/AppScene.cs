@@ -1,0 +1,84 @@
+// Helpers for the tests: a new start of the engine stand-in for each test, with its own data folder, and the
+// objects every scene holds ("Temp", the "Sistema de eventos" with its NextScreen, the "Camera").
+using System;
+using System.IO;
+using MySqlConnector;
+using SignInWithGALLALIX;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class AppScene : IDisposable
+{
+	protected readonly string data = Path.Combine(Path.GetTempPath(), "eventsapp-tests", Guid.NewGuid().ToString("N"));
+	protected TempStoreData temp;
+
+	protected AppScene()
+	{
+		Environment.SetEnvironmentVariable("EVENTSAPP_DATA", data);
+		Restart();
+	}
+
+	/// <summary>A new start of the app: nothing but the data folder stays.</summary>
+	protected void Restart()
+	{
+		EngineLoop.Reset();
+		SceneManager.LoadScene("test");
+		EngineLoop.Frame();
+		temp = Add<TempStoreData>("Temp");
+	}
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+	}
+
+	protected static string Scene() { return SceneManager.GetActiveScene().name; }
+
+	protected static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+
+	protected static T Disabled<T>(string name) where T : Behaviour
+	{
+		T component = new GameObject(name).AddComponent<T>();
+		component.enabled = false;
+		return component;
+	}
+
+	/// <summary>The scene's "Sistema de eventos" NextScreen (disabled) and its disabled Camera.</summary>
+	protected static NextScreen NextScreen() { return Disabled<NextScreen>("Sistema de eventos"); }
+
+	protected static TimedObjectDestruction Camera() { return Disabled<TimedObjectDestruction>("Camera"); }
+
+	protected static Text HiddenText() { return Disabled<Text>("Texto"); }
+
+	protected static InputField Field(string text)
+	{
+		InputField field = Add<InputField>("Campo");
+		field.text = text;
+		return field;
+	}
+
+	protected static bool RunUntil(Func<bool> condition, double seconds = 20) { return EngineLoop.RunUntil(condition, seconds); }
+
+	protected static string NewName() { return "u" + Guid.NewGuid().ToString("N").Substring(0, 12); }
+
+	/// <summary>Runs SQL on the app's database with parameters @p0, @p1...; answers the first value.</summary>
+	protected static object Sql(string sql, params object[] values)
+	{
+		using (MySqlConnection connection = new MySqlConnection(AccountSystemSettings.ConnectionString))
+		{
+			connection.Open();
+			MySqlCommand command = new MySqlCommand(sql, connection);
+			for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("@p" + i, values[i]);
+			return command.ExecuteScalar();
+		}
+	}
+
+	/// <summary>A registered account; answers its id.</summary>
+	protected static int Account(string username, string password, int tipo)
+	{
+		return Convert.ToInt32(Sql("INSERT INTO accounts (username, password, tipo, nombre) VALUES (@p0, UPPER(SHA2(@p1, 512)), @p2, @p0); SELECT LAST_INSERT_ID()", username, password, tipo));
+	}
+}
