@@ -62,9 +62,38 @@ public abstract class AppScene : IDisposable
 
 	protected static bool RunUntil(Func<bool> condition, double seconds = 20) { return EngineLoop.RunUntil(condition, seconds); }
 
+	protected static LoginDB LogInScreen(string username, string password)
+	{
+		NextScreen next = NextScreen();
+		next.bienvenida = true;
+		LoginDB login = Add<LoginDB>("Login");
+		login.camera = Camera();
+		login.nextScreen = next;
+		login.nextScreenButton = Add<Button>("Boton");
+		login.username = Field(username);
+		login.password = Field(password);
+		login.errorMessage = HiddenText();
+		login.errorConnection = HiddenText();
+		EngineLoop.Frame();
+		return login;
+	}
+
+	/// <summary>A new start that logs in through the log-in screen, which moves on to "blog".</summary>
+	protected void LogIn(string username, string password)
+	{
+		Restart();
+		LoginDB login = LogInScreen(username, password);
+		login.nextScreen.bienvenida = false;
+		login.nextScreen.blog = true;
+		login.LogIn();
+		Xunit.Assert.True(RunUntil(() => Scene() == "blog"));
+	}
+
 	protected static string NewName() { return "u" + Guid.NewGuid().ToString("N").Substring(0, 12); }
 
 	/// <summary>Runs SQL on the app's database with parameters @p0, @p1...; answers the first value.</summary>
+	protected static string Read(string name) { return File.ReadAllText(Application.persistentDataPath + @"\" + name); }
+
 	protected static object Sql(string sql, params object[] values)
 	{
 		using (MySqlConnection connection = new MySqlConnection(AccountSystemSettings.ConnectionString))

@@ -24,22 +24,6 @@ public class LogInTests : AppScene
 		check.nextScreenButton = button;
 	}
 
-	LoginDB LogInScreen(string username, string password)
-	{
-		NextScreen next = NextScreen();
-		next.bienvenida = true;
-		LoginDB login = Add<LoginDB>("Login");
-		login.camera = Camera();
-		login.nextScreen = next;
-		login.nextScreenButton = Add<Button>("Boton");
-		login.username = Field(username);
-		login.password = Field(password);
-		login.errorMessage = HiddenText();
-		login.errorConnection = HiddenText();
-		EngineLoop.Frame();
-		return login;
-	}
-
 	[Fact]
 	public void RememberedLogInReachesBlogUntilLogOut()
 	{
