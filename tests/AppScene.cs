@@ -53,6 +53,31 @@ public abstract class AppScene : IDisposable
 
 	protected static Text HiddenText() { return Disabled<Text>("Texto"); }
 
+	/// <summary>Loads the scene and runs its first frame: the objects of the last scene go, Temp stays.</summary>
+	protected static void Load(string scene)
+	{
+		SceneManager.LoadScene(scene);
+		EngineLoop.Frame();
+	}
+
+	/// <summary>A form widget: an object with an InputField, a Dropdown, a Toggle, an OpenURL and the component T,
+	/// whose fields text, dropdown, toggle and url (where T has them) point at them and whose named flags are on.</summary>
+	protected static T Widget<T>(params string[] flags) where T : Component
+	{
+		GameObject widget = new GameObject("Widget");
+		T component = widget.AddComponent<T>();
+		foreach (string flag in flags) typeof(T).GetField(flag).SetValue(component, true);
+		foreach (Component part in new Component[] { widget.AddComponent<InputField>(), widget.AddComponent<Dropdown>(), widget.AddComponent<Toggle>(), widget.AddComponent<OpenURL>() })
+		{
+			foreach (string name in new[] { "text", "dropdown", "toggle", "url" })
+			{
+				System.Reflection.FieldInfo field = typeof(T).GetField(name);
+				if (field != null && field.FieldType == part.GetType()) field.SetValue(component, part);
+			}
+		}
+		return component;
+	}
+
 	protected static InputField Field(string text)
 	{
 		InputField field = Add<InputField>("Campo");

@@ -5,21 +5,6 @@ using Xunit;
 
 public class LocalFilesTests : AppScene
 {
-	static T Reader<T>(bool edit) where T : Component
-	{
-		GameObject reader = new GameObject("Lector");
-		reader.AddComponent<InputField>();
-		reader.AddComponent<Dropdown>();
-		reader.AddComponent<Toggle>();
-		T component = reader.AddComponent<T>();
-		typeof(T).GetField("edit").SetValue(component, edit);
-		typeof(T).GetField("text").SetValue(component, reader.GetComponent<InputField>());
-		typeof(T).GetField("dropdown").SetValue(component, reader.GetComponent<Dropdown>());
-		typeof(T).GetField("toggle").SetValue(component, reader.GetComponent<Toggle>());
-		typeof(T).GetField("url").SetValue(component, reader.AddComponent<OpenURL>());
-		return component;
-	}
-
 	void GetInfo(string name, int tipo, string scene)
 	{
 		LogIn(name, "clave");
@@ -39,16 +24,11 @@ public class LocalFilesTests : AppScene
 		Sql("UPDATE accounts SET nombre = 'Los Rayos', estilo = 4, localidad = 9, equipo_sonido = 1, youtube = 'https://video.example/v' WHERE id = @p0", id);
 		GetInfo(artist, 1, "perfil artista");
 		Assert.StartsWith(artist + "\n1\n", Read(@"Local\CurrentAccount"));
-		ArtistProfileInformationRead name = Reader<ArtistProfileInformationRead>(false);
-		name.name = true;
-		ArtistProfileInformationRead style = Reader<ArtistProfileInformationRead>(true);
-		style.style = true;
-		ArtistProfileInformationRead soundShown = Reader<ArtistProfileInformationRead>(false);
-		soundShown.soundEquip = true;
-		ArtistProfileInformationRead soundEdited = Reader<ArtistProfileInformationRead>(true);
-		soundEdited.soundEquip = true;
-		ArtistProfileInformationRead video = Reader<ArtistProfileInformationRead>(false);
-		video.video = true;
+		ArtistProfileInformationRead name = Widget<ArtistProfileInformationRead>("name");
+		ArtistProfileInformationRead style = Widget<ArtistProfileInformationRead>("edit", "style");
+		ArtistProfileInformationRead soundShown = Widget<ArtistProfileInformationRead>("soundEquip");
+		ArtistProfileInformationRead soundEdited = Widget<ArtistProfileInformationRead>("edit", "soundEquip");
+		ArtistProfileInformationRead video = Widget<ArtistProfileInformationRead>("video");
 		EngineLoop.Frame();
 		Assert.Equal("Los Rayos", name.text.text);
 		Assert.Equal(4, style.dropdown.value);
@@ -60,12 +40,9 @@ public class LocalFilesTests : AppScene
 		id = Account(venue, "clave", 2);
 		Sql("UPDATE accounts SET direccion = 'Calle Mayor 1', aforo = '300', localidad = 5 WHERE id = @p0", id);
 		GetInfo(venue, 2, "perfil local");
-		LocalProfileInformationRead address = Reader<LocalProfileInformationRead>(true);
-		address.direction = true;
-		LocalProfileInformationRead aforo = Reader<LocalProfileInformationRead>(false);
-		aforo.aforo = true;
-		LocalProfileInformationRead localidad = Reader<LocalProfileInformationRead>(true);
-		localidad.localidad = true;
+		LocalProfileInformationRead address = Widget<LocalProfileInformationRead>("edit", "direction");
+		LocalProfileInformationRead aforo = Widget<LocalProfileInformationRead>("aforo");
+		LocalProfileInformationRead localidad = Widget<LocalProfileInformationRead>("edit", "localidad");
 		EngineLoop.Frame();
 		Assert.Equal("Calle Mayor 1", address.text.text);
 		Assert.Equal("300", aforo.text.text);

@@ -38,12 +38,15 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		public static int frameCount { get; private set; }
-		internal static double Now { get { return clock.Elapsed.TotalSeconds; } }
+
+		/// <summary>The real clock, read once a frame as Unity's time is.</summary>
+		internal static double Now { get; private set; }
 
 		/// <summary>Runs one frame.</summary>
 		public static void Frame()
 		{
 			frameCount++;
+			Now = clock.Elapsed.TotalSeconds;
 			Input.BeginFrame();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 			{
@@ -92,10 +95,10 @@ namespace UnityEngine
 		/// <summary>Runs frames until the condition holds (true) or the time-out passes (false).</summary>
 		public static bool RunUntil(Func<bool> condition, double seconds = 20)
 		{
-			double end = Now + seconds;
+			double end = clock.Elapsed.TotalSeconds + seconds;
 			while (!condition())
 			{
-				if (Now > end) return false;
+				if (clock.Elapsed.TotalSeconds > end) return false;
 				Frame();
 				Thread.Sleep(2);
 			}
@@ -105,12 +108,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, coroutine, timer, key and scene, as a new start of the app.</summary>
 		public static void Reset()
 		{
-			foreach (MonoBehaviour b in behaviours.ToArray())
-			{
-				if (b.awoken && b.enabled && Alive(b)) Call(b, "OnDisable");
-			}
-			objects.Clear();
-			behaviours.Clear();
+			foreach (GameObject o in objects.ToArray()) Remove(o);
 			routines.Clear();
 			invokes.Clear();
 			pendingDestroy.Clear();
@@ -146,6 +144,7 @@ namespace UnityEngine
 		{
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b == null) return;
+			if (b.awoken && b.enabled && c.gameObject.active) Call(b, "OnDisable");
 			behaviours.Remove(b);
 			routines.RemoveAll(r => r.owner == b);
 			invokes.RemoveAll(t => t.owner == b);
