@@ -51,6 +51,13 @@ public abstract class AppScene : IDisposable
 
 	protected static TimedObjectDestruction Camera() { return Disabled<TimedObjectDestruction>("Camera"); }
 
+	protected static Transform Hidden(string name)
+	{
+		GameObject hidden = new GameObject(name);
+		hidden.SetActive(false);
+		return hidden.transform;
+	}
+
 	protected static Text HiddenText() { return Disabled<Text>("Texto"); }
 
 	/// <summary>Loads the scene and runs its first frame: the objects of the last scene go, Temp stays.</summary>

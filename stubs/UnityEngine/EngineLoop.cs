@@ -39,14 +39,18 @@ namespace UnityEngine
 
 		public static int frameCount { get; private set; }
 
-		/// <summary>The real clock, read once a frame as Unity's time is.</summary>
+		/// <summary>The real clock, read once a frame as Unity's time is, and as Unity's advancing at most a third of
+		/// a second from one frame to the next (Time.maximumDeltaTime).</summary>
 		internal static double Now { get; private set; }
+		static double lastReading;
 
 		/// <summary>Runs one frame.</summary>
 		public static void Frame()
 		{
 			frameCount++;
-			Now = clock.Elapsed.TotalSeconds;
+			double reading = clock.Elapsed.TotalSeconds;
+			Now += Math.Min(reading - lastReading, 1 / 3.0);
+			lastReading = reading;
 			Input.BeginFrame();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 			{
