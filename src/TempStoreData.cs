@@ -16,18 +16,21 @@ public class TempStoreData : MonoBehaviour {
 	public string pastScene;
 	public string pastPastScene;
 
+	private string activeScene;
+
 	void Awake () {
 		DontDestroyOnLoad(gameObject);
 	}
 
-	// Cuando se activa una escena nueva, se desplaza el historial
+	// Cuando se carga una escena distinta de la actual, se desplaza el historial
 	void Update () {
 		string scene = SceneManager.GetActiveScene().name;
-		if (scene != currentScene) {
+		if (scene != activeScene && scene != currentScene) {
 			pastPastScene = pastScene;
 			pastScene = currentScene;
 			currentScene = scene;
 		}
+		activeScene = scene;
 	}
 
 	// Retrocede el historial una escena, para que volver a pastScene no la apile de nuevo
