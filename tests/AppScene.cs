@@ -85,6 +85,17 @@ public abstract class AppScene : IDisposable
 		return component;
 	}
 
+	/// <summary>A paged results list (SplitList, SplitEvents, BlogEvents) with its scroll, page texts and buttons,
+	/// its hidden "found nothing" and the given result slots.</summary>
+	protected static T Pager<T>(string slotsField, params Transform[] slots) where T : Component
+	{
+		T list = Add<T>("Resultados");
+		object[] parts = { Add<ScrollRect>("Scroll"), Hidden("Nada"), slots, Add<Text>("Pagina"), Hidden("Paginas"), Hidden("Subir"), Hidden("Bajar") };
+		string[] names = { "scroll", "foundNothing", slotsField, "paginasText", "paginas", "pageUp", "pageDown" };
+		for (int i = 0; i < names.Length; i++) typeof(T).GetField(names[i]).SetValue(list, parts[i]);
+		return list;
+	}
+
 	protected static InputField Field(string text)
 	{
 		InputField field = Add<InputField>("Campo");

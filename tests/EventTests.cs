@@ -239,14 +239,7 @@ public class EventTests : AppScene
 		int own = Account(NewName(), "clave", 1);
 		int[] ids = { Event(own, "2099-01-01", name: "Uno"), Event(own, "2099-01-02", name: "Dos"), Event(own, "2099-01-03", name: "Tres") };
 		temp.eventsToSearch = string.Join(string.Empty, ids.Select(i => i + ";"));
-		SplitEvents split = Add<SplitEvents>("Resultados");
-		split.scroll = Add<ScrollRect>("Scroll");
-		split.foundNothing = Hidden("Nada");
-		split.events = Slots();
-		split.paginasText = Add<Text>("Pagina");
-		split.paginas = Hidden("Paginas");
-		split.pageUp = Hidden("Subir");
-		split.pageDown = Hidden("Bajar");
+		SplitEvents split = Pager<SplitEvents>("events", Slots());
 		Func<int, string> shown = i => split.events[i].gameObject.activeSelf ? split.events[i].GetComponent<InputField>().text : "-";
 		Assert.True(RunUntil(() => shown(0) == "Uno" && shown(1) == "Dos"));
 		Assert.True(split.pageUp.gameObject.activeSelf);
@@ -261,30 +254,16 @@ public class EventTests : AppScene
 
 		Load("resultados buscador eventos");
 		temp.eventsToSearch = string.Empty;
-		split = Add<SplitEvents>("Resultados");
-		split.foundNothing = Hidden("Nada");
+		split = Pager<SplitEvents>("events");
 		EngineLoop.Frame();
 		Assert.True(split.foundNothing.gameObject.activeSelf);
-	}
-
-	BlogEvents Blog()
-	{
-		BlogEvents blog = Add<BlogEvents>("Blog");
-		blog.scroll = Add<ScrollRect>("Scroll");
-		blog.foundNothing = Hidden("Nada");
-		blog.events = Slots();
-		blog.paginasText = Add<Text>("Pagina");
-		blog.paginas = Hidden("Paginas");
-		blog.pageUp = Hidden("Subir");
-		blog.pageDown = Hidden("Bajar");
-		return blog;
 	}
 
 	[Fact]
 	public void BlogListsTheUpcomingEventsOfLikedProfiles()
 	{
 		int own = LoggedIn();
-		BlogEvents empty = Blog();
+		BlogEvents empty = Pager<BlogEvents>("events", Slots());
 		Assert.True(RunUntil(() => empty.foundNothing.gameObject.activeSelf));
 
 		int artist = Account(NewName(), "clave", 1), venue = Account(NewName(), "clave", 2), other = Account(NewName(), "clave", 1);
@@ -295,7 +274,7 @@ public class EventTests : AppScene
 		Event(other, "2099-04-01", name: "Ajeno");
 		Sql("UPDATE accounts SET likes_own = @p0 WHERE id = @p1", artist + "," + venue + ",", own);
 		Load("blog");
-		BlogEvents blog = Blog();
+		BlogEvents blog = Pager<BlogEvents>("events", Slots());
 		Func<int, string> shown = i => blog.events[i].gameObject.activeSelf ? blog.events[i].GetComponent<InputField>().text : "-";
 		Assert.True(RunUntil(() => shown(0) == "Primero" && shown(1) == "Segundo"));
 		Assert.False(blog.foundNothing.gameObject.activeSelf);

@@ -272,14 +272,7 @@ public class ProfileTests : AppScene
 
 	SplitList Results()
 	{
-		SplitList list = Add<SplitList>("Resultados");
-		list.scroll = Add<ScrollRect>("Scroll");
-		list.foundNothing = Hidden("Nada");
-		list.profiles = new[] { Widget<GetFieldDB>("name").transform, Widget<GetFieldDB>("name").transform };
-		list.paginasText = Add<Text>("Pagina");
-		list.paginas = Add<Text>("Paginas").transform;
-		list.pageUp = Add<Button>("Subir").transform;
-		list.pageDown = Add<Button>("Bajar").transform;
+		SplitList list = Pager<SplitList>("profiles", Widget<GetFieldDB>("name").transform, Widget<GetFieldDB>("name").transform);
 		EngineLoop.Frame();
 		return list;
 	}
