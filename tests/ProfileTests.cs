@@ -91,7 +91,7 @@ public class ProfileTests : AppScene
 	{
 		LoggedIn(1);
 		int venue = Account(NewName(), "clave", 2);
-		Sql("UPDATE accounts SET nombre = 'Sala Sol', equipo_sonido = 1, likes = 3, visitas = 7, facebook = 'https://www.facebook.com/salasol', twitter = 'https://twitter.com/salasol' WHERE id = @p0", venue);
+		Sql("UPDATE accounts SET nombre = 'Sala Sol', equipo_sonido = 1, likes = 3, visitas = 7, facebook = 'https://www.facebook.com/salasol', twitter = 'https://twitter.com/salasol', instagram = 'salasol', youtube = 'https://video.example/sol' WHERE id = @p0", venue);
 		temp.idToSearchProfile = venue.ToString();
 		GetFieldDB name = Widget<GetFieldDB>("search", "name"), sound = Widget<GetFieldDB>("soundEquip"), likes = Widget<GetFieldDB>("likes");
 		GetFieldDB visits = Widget<GetFieldDB>("visits"), facebook = Widget<GetFieldDB>("facebook"), twitter = Widget<GetFieldDB>("twitter");
@@ -100,6 +100,9 @@ public class ProfileTests : AppScene
 		likes.chain = visits;
 		visits.chain = facebook;
 		facebook.chain = twitter;
+		GetFieldDB instagram = Widget<GetFieldDB>("instagram"), video = Widget<GetFieldDB>("video");
+		twitter.chain = instagram;
+		instagram.chain = video;
 		sound.disponenEquipoSonido = Add<Text>("Si").transform;
 		sound.noDisponenEquipoSonido = Add<Text>("No").transform;
 		facebook.url.FB = true;
@@ -120,6 +123,10 @@ public class ProfileTests : AppScene
 		Assert.True(RunUntil(() => Application.lastOpenedURL == "https://www.facebook.com/salasol", 3));
 		twitter.url.OpenTW();
 		Assert.Equal("twitter://user?screen_name=salasol", Application.lastOpenedURL);
+		instagram.url.OpenIG();
+		Assert.Equal("instagram://user?username=salasol", Application.lastOpenedURL);
+		video.url.OpenYT();
+		Assert.Equal("https://video.example/sol", Application.lastOpenedURL);
 
 		Load("resultados buscador local");
 		NextScreen().perfilLocalView = true;
