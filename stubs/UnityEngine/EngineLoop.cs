@@ -37,7 +37,7 @@ namespace UnityEngine
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-		public static int frameCount { get; private set; }
+		static int frameCount;
 
 		/// <summary>The real clock, read once a frame as Unity's time is, and as Unity's advancing at most a third of
 		/// a second from one frame to the next (Time.maximumDeltaTime).</summary>

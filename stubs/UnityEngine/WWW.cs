@@ -46,7 +46,7 @@ namespace UnityEngine
 			request = Send(Redirect(url), form);
 		}
 
-		public static string BaseAddress
+		static string BaseAddress
 		{
 			get { return Environment.GetEnvironmentVariable("EVENTSAPP_BASE_URL") ?? "http://localhost:5080"; }
 		}
