@@ -83,6 +83,7 @@ public class BlogEvents : MonoBehaviour
 
 			print (eventsDataString);
 
+			temp.gameObject.GetComponent<TempStoreData> ().page = string.Empty;
 			eventID = eventsDataString.Split (new char[] {
 				';'
 			});
@@ -142,7 +143,7 @@ public class BlogEvents : MonoBehaviour
 				events [iterator3].gameObject.SetActive (true);
 				reader.StartQuery ();
 				iterator3++;
-				if (iterator3 == events.Length && eventID.Length > events.Length) {
+				if (iterator3 == events.Length && iterator1 + 1 < eventID.Length && eventID [iterator1 + 1].Length > 0) {
 					iterator3 = 0;
 					paginas.gameObject.SetActive (true);
 					pageUp.gameObject.SetActive (true);

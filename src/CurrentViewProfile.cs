@@ -13,7 +13,7 @@ public class CurrentViewProfile : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(idToRead.currentID.Length > 1)
+		if(idToRead.currentID.Length > 0)
 		{
 			temp = GameObject.Find("Temp");
 			TempStoreData tempData = temp.gameObject.GetComponent<TempStoreData>();

@@ -178,6 +178,7 @@ public class ListEvents : MonoBehaviour
 		});
 
 		data.eventsToSearch = string.Empty;
+		data.page = string.Empty;
 
 		for (int i = 0; i < events.Length; i++) {
 			if (events [i].Length > 1) {

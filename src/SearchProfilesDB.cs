@@ -158,6 +158,7 @@ public class SearchProfilesDB : MonoBehaviour
 		accounts = accountsDataString.Split(';');
 
 		data.profilesToSearch = string.Empty;
+		data.page = string.Empty;
 
 		for (int i = 0; i < accounts.Length - 1; i++)
 		{

@@ -124,7 +124,7 @@ public class SplitEvents : MonoBehaviour {
 				iterator3++;
 				// Si este es el último evento a cambiar y además todavía quedan eventos en resultadosBuscador
 				// entonces mostramos el botón de subir página
-				if (iterator3 == events.Length && IDS.Length > events.Length)
+				if (iterator3 == events.Length && iterator1 + 1 < IDS.Length && IDS[iterator1 + 1].Length > 0)
 				{
 					iterator3 = 0;
 					paginas.gameObject.SetActive(true);

@@ -104,7 +104,7 @@ public class SplitList : MonoBehaviour {
 			iterator3++;
 			
 			
-			if(iterator3 == profiles.Length && IDS.Length > profiles.Length){
+			if(iterator3 == profiles.Length && iterator1 + 1 < IDS.Length && IDS[iterator1 + 1].Length > 0){
 				iterator3 = 0;
 				
 				paginas.gameObject.SetActive(true);

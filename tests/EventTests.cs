@@ -237,7 +237,7 @@ public class EventTests : AppScene
 	public void EventResultsArePaged()
 	{
 		int own = Account(NewName(), "clave", 1);
-		int[] ids = { Event(own, "2099-01-01", name: "Uno"), Event(own, "2099-01-02", name: "Dos"), Event(own, "2099-01-03", name: "Tres") };
+		int[] ids = { Event(own, "2099-01-01", name: "Uno"), Event(own, "2099-01-02", name: "Dos"), Event(own, "2099-01-03", name: "Tres"), Event(own, "2099-01-04", name: "Cuatro") };
 		temp.eventsToSearch = string.Join(string.Empty, ids.Select(i => i + ";"));
 		SplitEvents split = Pager<SplitEvents>("events", Slots());
 		Func<int, string> shown = i => split.events[i].gameObject.activeSelf ? split.events[i].GetComponent<InputField>().text : "-";
@@ -245,12 +245,20 @@ public class EventTests : AppScene
 		Assert.True(split.pageUp.gameObject.activeSelf);
 		split.PageUp();
 		split.FillPage();
-		Assert.True(RunUntil(() => shown(0) == "Tres"));
-		Assert.Equal("-", shown(1));
+		Assert.True(RunUntil(() => shown(0) == "Tres" && shown(1) == "Cuatro"));
+		Assert.False(split.pageUp.gameObject.activeSelf);
 		Assert.True(split.pageDown.gameObject.activeSelf);
 		split.PageDown();
 		split.FillPage();
 		Assert.False(split.pageDown.gameObject.activeSelf);
+
+		// A new list opens on its first page.
+		split.PageUp();
+		temp.idToSearchProfile = own.ToString();
+		List(l => l.othersEvents = true);
+		Load("resultados buscador eventos");
+		split = Pager<SplitEvents>("events", Slots());
+		Assert.True(RunUntil(() => shown(0) == "Uno" && shown(1) == "Dos"));
 
 		Load("resultados buscador eventos");
 		temp.eventsToSearch = string.Empty;
@@ -271,6 +279,7 @@ public class EventTests : AppScene
 		Event(venue, "2099-05-01", name: "Primero");
 		Event(venue, "2000-05-01", name: "Pasado");
 		Event(artist, "2099-05-03", name: "Tercero");
+		Event(venue, "2099-05-04", name: "Cuarto");
 		Event(other, "2099-04-01", name: "Ajeno");
 		Sql("UPDATE accounts SET likes_own = @p0 WHERE id = @p1", artist + "," + venue + ",", own);
 		Load("blog");
@@ -281,8 +290,13 @@ public class EventTests : AppScene
 		Assert.True(blog.pageUp.gameObject.activeSelf);
 		blog.PageUp();
 		blog.FillPage();
-		Assert.True(RunUntil(() => shown(0) == "Tercero"));
-		Assert.Equal("-", shown(1));
+		Assert.True(RunUntil(() => shown(0) == "Tercero" && shown(1) == "Cuarto"));
+		Assert.False(blog.pageUp.gameObject.activeSelf);
+
+		// The blog opens on its first page again.
+		Load("blog");
+		blog = Pager<BlogEvents>("events", Slots());
+		Assert.True(RunUntil(() => shown(0) == "Primero" && shown(1) == "Segundo"));
 	}
 
 	[Fact]

@@ -133,10 +133,10 @@ public class ProfileTests : AppScene
 		CurrentViewProfile view = Add<CurrentViewProfile>("Ver perfil");
 		view.camera = Camera();
 		view.idToRead = Add<GetFieldDB>("Resultado");
-		view.idToRead.currentID = venue.ToString();
+		view.idToRead.currentID = "7";
 		temp.idToSearchProfile = string.Empty;
 		Assert.True(RunUntil(() => Scene() == "perfil local ver"));
-		Assert.Equal(venue.ToString(), temp.idToSearchProfile);
+		Assert.Equal("7", temp.idToSearchProfile);
 	}
 
 	[Fact]
@@ -287,23 +287,29 @@ public class ProfileTests : AppScene
 	[Fact]
 	public void ResultsArePagedAndQueryEnablesTheSearch()
 	{
-		int[] ids = { Account(NewName(), "clave", 1), Account(NewName(), "clave", 1), Account(NewName(), "clave", 1) };
-		temp.profilesToSearch = ids[0] + ";" + ids[1] + ";" + ids[2] + ";";
+		string[] names = { NewName(), NewName(), NewName(), NewName() };
+		int[] ids = System.Array.ConvertAll(names, n => Account(n, "clave", 1));
+		temp.profilesToSearch = string.Join(";", ids) + ";";
 		SplitList list = Results();
 		System.Func<int, string> shown = i => list.profiles[i].gameObject.activeSelf ? list.profiles[i].GetComponent<InputField>().text : "-";
 		Assert.True(RunUntil(() => shown(1).Length > 1));
-		Assert.Equal(Sql("SELECT nombre FROM accounts WHERE id = @p0", ids[0]), shown(0));
+		Assert.Equal(names[0], shown(0));
 		Assert.True(list.pageUp.gameObject.activeSelf);
 		Assert.False(list.pageDown.gameObject.activeSelf);
 		list.PageUp();
 		list.FillPage();
 		Assert.Equal("2", list.paginasText.text);
-		Assert.Equal(Sql("SELECT nombre FROM accounts WHERE id = @p0", ids[2]), shown(0));
-		Assert.Equal("-", shown(1));
+		Assert.True(RunUntil(() => shown(0) == names[2] && shown(1) == names[3]));
+		Assert.False(list.pageUp.gameObject.activeSelf);
 		Assert.True(list.pageDown.gameObject.activeSelf);
 
+		// A new search opens on its first page.
+		Assert.Equal(ids[1] + ";", Search(s => s.nombre.text = names[1]));
+		list = Results();
+		Assert.Equal("1", list.paginasText.text);
+		Assert.True(RunUntil(() => shown(0) == names[1]));
+
 		Load("resultados");
-		temp.page = string.Empty;
 		temp.profilesToSearch = string.Empty;
 		Assert.True(Results().foundNothing.gameObject.activeSelf);
 		Load("resultados");
