@@ -292,8 +292,7 @@ public class ProfileTests : AppScene
 		temp.profilesToSearch = string.Join(";", ids) + ";";
 		SplitList list = Results();
 		System.Func<int, string> shown = i => list.profiles[i].gameObject.activeSelf ? list.profiles[i].GetComponent<InputField>().text : "-";
-		Assert.True(RunUntil(() => shown(1).Length > 1));
-		Assert.Equal(names[0], shown(0));
+		Assert.True(RunUntil(() => shown(0) == names[0] && shown(1) == names[1]));
 		Assert.True(list.pageUp.gameObject.activeSelf);
 		Assert.False(list.pageDown.gameObject.activeSelf);
 		list.PageUp();
