@@ -165,7 +165,7 @@ public class EventTests : AppScene
 		ViewEventID viewer = button.eventViewer.GetComponent<ViewEventID>();
 		viewer.styleReaders[0].gameObject.SetActive(true);
 		Assert.True(RunUntil(() => viewer.readers[5].profileReader.text.text == "Sala Sol"));
-		Assert.Equal(new[] { "Fiesta", "Rock", "2099", "07", "14", "10" }, new[] { 0, 1, 2, 3, 4, 6 }.Select(i => viewer.readers[i].stringToModify.text));
+		Assert.True(RunUntil(() => new[] { "Fiesta", "Rock", "2099", "07", "14", "10" }.SequenceEqual(new[] { 0, 1, 2, 3, 4, 6 }.Select(i => viewer.readers[i].stringToModify.text))));
 		Assert.True(RunUntil(() => viewer.activeStyle != null && viewer.activeStyle.dropdownToModify.value == 3));
 	}
 

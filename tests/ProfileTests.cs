@@ -171,7 +171,7 @@ public class ProfileTests : AppScene
 		Assert.True(RunUntil(() => !technician.noTecnico.gameObject.activeSelf));
 		Assert.Equal("Sala Sol", primary.stringToModify.text);
 		Assert.True(technician.siTecnico.gameObject.activeSelf);
-		Assert.False(video.yt.GetComponent<Button>().interactable);
+		Assert.True(RunUntil(() => !video.yt.GetComponent<Button>().interactable));
 	}
 
 	/// <summary>The viewed profile's likes and stars.</summary>
