@@ -63,12 +63,14 @@ public class BlogEvents : MonoBehaviour
 
 		if (userID.Length > 1) {
 			query = query + "WHERE ";
+			// Solo se aceptan identificadores numéricos en la consulta
+			long likedID;
 			for (int i = 0; i < userID.Length; i++) {
-				if (userID [i].Length > 0 && userID [i] != ownID) {
+				if (userID [i].Length > 0 && userID [i] != ownID && long.TryParse (userID [i], out likedID)) {
 					if (!query.EndsWith ("WHERE ")) {
-						query = query + " or id_user = " + userID [i];
+						query = query + " or id_user = " + likedID;
 					} else {
-						query = query + "id_user = " + userID [i];
+						query = query + "id_user = " + likedID;
 					}
 				}
 			}

@@ -156,12 +156,15 @@ public class Calendar : MonoBehaviour {
 
     void UpdateStartDayAndEndDay() {
         startDay = ((7 - (day - weekDayInt - (Mathf.FloorToInt(day / 7f) * 7))));
-        if (startDay > 7)
+        if (startDay > 6)
         {
             startDay -= 7;
         }
 
         endDay = daysMonth - (Mathf.FloorToInt(daysMonth / 7) * 7) + startDay - 1;
+        if (endDay > 6) {
+            endDay = endDay - 7;
+        }
     }
 
     void UpdateNow() {
@@ -236,8 +239,8 @@ public class Calendar : MonoBehaviour {
         }
         MonthDays();
         startDay = 7 - ((daysMonth - endDay - 1) - (Mathf.FloorToInt((daysMonth - endDay - 1) / 7) * 7));
-        if (startDay < 0) {
-            startDay = startDay + 7;
+        if (startDay > 6) {
+            startDay = startDay - 7;
         }
         UpdateSpot();
         SetMonth();

@@ -116,12 +116,12 @@ public class CreateEvent : MonoBehaviour
 		query = "INSERT INTO `telterio_accounts`.`events` (`id`, `id_user`, `name`, `text`, `address`, `artist_type`, `artist_style`, `price`, `date`, `currency`) VALUES (NULL, '"
 		+ id_user.ToString () + "', '" + EscapeSql (name.text) + "', '" + EscapeSql (text.text) + "', '" + address.value + "', '" + artistType.value.ToString () + "', '" + artistStyle.value.ToString () + "', '" +
 		EscapeSql (price.text) + "', '" + EscapeSql (year.text) + "-" + EscapeSql (month.text) + "-" + EscapeSql (day.text) + "', '" + currency.value + "');";
-		eventCreate = new WWW ("http://www.eventsapp.example/eventcreate.php?query_db=" + query.Replace (" ", "%20").Replace ("\n", "%0A"));
+		eventCreate = new WWW ("http://www.eventsapp.example/eventcreate.php?query_db=" + WWW.EscapeURL (query));
 		yield return eventCreate;
 		if (!string.IsNullOrEmpty (eventCreate.error)) {
 			Debug.Log (eventCreate.error);
 		}
-		if (eventCreate.isDone) {
+		if (eventCreate.isDone && string.IsNullOrEmpty (eventCreate.error)) {
 			eventoGuardado.gameObject.SetActive (true);
 			Invoke ("CloseEditor", 1f);
 		}
@@ -142,14 +142,14 @@ public class CreateEvent : MonoBehaviour
 
 	IEnumerator Editing ()
 	{
-		string url = "http://www.eventsapp.example/eventedit.php?id=" + eventToEditID + "&date='" + year.text + "-" + month.text + "-" + day.text + "'&name=" + name.text + "&text=" + text.text + "&address=" + address.value + "&artist_type=" + artistType.value + "&artist_style=" + artistStyle.value + "&price=" + price.text + "&currency=" + currency.value;
+		string url = "http://www.eventsapp.example/eventedit.php?id=" + eventToEditID + "&date='" + WWW.EscapeURL (year.text) + "-" + WWW.EscapeURL (month.text) + "-" + WWW.EscapeURL (day.text) + "'&name=" + WWW.EscapeURL (name.text) + "&text=" + WWW.EscapeURL (text.text) + "&address=" + address.value + "&artist_type=" + artistType.value + "&artist_style=" + artistStyle.value + "&price=" + WWW.EscapeURL (price.text) + "&currency=" + currency.value;
 		print (url);
 		WWW eventEdit = new WWW (url.Replace (" ", "%20").Replace ("\n", "%0A"));
 		yield return eventEdit;
 		if (!string.IsNullOrEmpty (eventEdit.error)) {
 			Debug.Log (eventEdit.error);
 		}
-		if (eventEdit.isDone) {
+		if (eventEdit.isDone && string.IsNullOrEmpty (eventEdit.error)) {
 			eventoGuardado.gameObject.SetActive (true);
 			Invoke ("CloseEditor", 1f);
 		}
@@ -168,7 +168,7 @@ public class CreateEvent : MonoBehaviour
 		if (!string.IsNullOrEmpty (eventDelete.error)) {
 			Debug.Log (eventDelete.error);
 		}
-		if (eventDelete.isDone) {
+		if (eventDelete.isDone && string.IsNullOrEmpty (eventDelete.error)) {
 			eventoEliminado.gameObject.SetActive (true);
 			Invoke ("CloseEditor", 1f);
 		}

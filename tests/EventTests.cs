@@ -89,19 +89,24 @@ public class EventTests : AppScene
 
 		editor.ReadyToCreate();
 		editor.name.text = "Concierto";
-		editor.text.text = "Rock en vivo";
+		editor.text.text = "Rock & blues #1 + DJ";
 		editor.address.value = 4;
 		editor.artistType.value = 2;
 		editor.artistStyle.value = 3;
 		editor.price.text = "15";
-		editor.day.text = "05";
-		editor.month.text = "01";
+		editor.day.text = "30";
+		editor.month.text = "02";
 		editor.year.text = "2099";
 		editor.currency.value = 1;
+		// A date that the server refuses is not shown as saved.
+		editor.StartCreation();
+		Assert.False(RunUntil(() => editor.eventoGuardado.gameObject.activeSelf, 2));
+		editor.day.text = "05";
+		editor.month.text = "01";
 		editor.StartCreation();
 		Assert.True(RunUntil(() => editor.eventoGuardado.gameObject.activeSelf));
 		string id = Sql("SELECT id FROM events WHERE id_user = @p0", own).ToString();
-		Assert.Equal("Concierto|Rock en vivo|4|2|3|15|2099-01-05|1", Sql("SELECT CONCAT_WS('|', name, text, address, artist_type, artist_style, price, date, currency) FROM events WHERE id = @p0", id));
+		Assert.Equal("Concierto|Rock & blues #1 + DJ|4|2|3|15|2099-01-05|1", Sql("SELECT CONCAT_WS('|', name, text, address, artist_type, artist_style, price, date, currency) FROM events WHERE id = @p0", id));
 		Assert.True(RunUntil(() => temp.eventsToSearch == id + ";"));
 
 		EventButton button = Add<EventButton>("Evento");
@@ -118,11 +123,31 @@ public class EventTests : AppScene
 		Assert.True(button.eventEditor.gameObject.activeSelf && editor.editSet[0].gameObject.activeSelf);
 		Assert.False(editor.creationSet[0].gameObject.activeSelf);
 		Assert.True(RunUntil(() => editor.name.text == "Concierto" && editor.year.text == "2099" && editor.day.text == "05" && editor.artistStyle.value == 3));
-		editor.name.text = "Concierto acústico";
+		editor.eventoGuardado.gameObject.SetActive(false);
+		editor.day.text = "30";
+		editor.month.text = "02";
 		editor.StartEditing();
-		Assert.True(RunUntil(() => "Concierto acústico|2099-01-05".Equals(Sql("SELECT CONCAT_WS('|', name, date) FROM events WHERE id = @p0", id))));
+		Assert.False(RunUntil(() => editor.eventoGuardado.gameObject.activeSelf, 2));
+		editor.name.text = "Concierto & cena #2 + copa";
+		editor.day.text = "05";
+		editor.month.text = "01";
+		editor.StartEditing();
+		Assert.True(RunUntil(() => "Concierto & cena #2 + copa|2099-01-05".Equals(Sql("SELECT CONCAT_WS('|', name, date) FROM events WHERE id = @p0", id))));
+		Assert.True(RunUntil(() => editor.eventoGuardado.gameObject.activeSelf));
 
+		// With no connection the event is not shown as deleted.
 		editor.refresh = null;
+		string server = Environment.GetEnvironmentVariable("EVENTSAPP_BASE_URL");
+		Environment.SetEnvironmentVariable("EVENTSAPP_BASE_URL", "http://localhost:1");
+		try
+		{
+			editor.StartDeleting();
+			Assert.False(RunUntil(() => editor.eventoEliminado.gameObject.activeSelf, 2));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("EVENTSAPP_BASE_URL", server);
+		}
 		editor.StartDeleting();
 		Assert.True(RunUntil(() => editor.eventoEliminado.gameObject.activeSelf));
 		Assert.Null(Sql("SELECT id FROM events WHERE id = @p0", id));
@@ -341,6 +366,23 @@ public class EventTests : AppScene
 		calendar.DecrementMonth();
 		day(today.ToString("yyyy-MM-15")).ShowEvent();
 		Assert.True(RunUntil(() => viewer.readers[0].stringToModify.text == "Este mes"));
+
+		// This month as if today were each day of a week, then the next month and back: the 1st is in the column of
+		// its weekday, Monday first.
+		int days = DateTime.DaysInMonth(today.Year, today.Month);
+		for (int d = 1; d <= 7; d++)
+		{
+			int start = ((int)today.AddDays(1 - d).DayOfWeek + 6) % 7;
+			calendar.day = d;
+			calendar.needUpdate = true;
+			EngineLoop.Frame();
+			calendar.needUpdate = false;
+			Assert.Equal(start, calendar.startDay);
+			calendar.IncrementMonth();
+			Assert.Equal("1", calendar.Spots[(start + days) % 7].text);
+			calendar.DecrementMonth();
+			Assert.Equal("1", calendar.Spots[start].text);
+		}
 		calendar.month = 12;
 		calendar.IncrementMonth();
 		Assert.Equal((today.Year + 1).ToString(), calendar.Years.text);
