@@ -101,6 +101,7 @@ public class CampoObligatorioCheck : MonoBehaviour {
             {
                 if (tickCount > 1)
                 {
+                    activated = false;
                     for (int s = 0; s < tickCount; s++)
                     {
                         if (tickToCheck[s].isOn)

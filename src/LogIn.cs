@@ -50,12 +50,14 @@ public class LogIn : MonoBehaviour {
 			
 			// Se cierra el archivo leído
 			reader.Close();
+			// La contraseña se guarda como su SHA-512 en hexadecimal (mayúsculas); los archivos anteriores la guardan tal cual
+			string contraseñaHash = System.BitConverter.ToString(System.Security.Cryptography.SHA512.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(contraseña))).Replace("-", string.Empty);
 			
 				// Se desactiva el texto de aparición de cuenta inexistente
 				invalidName.enabled = false;
 			
 				// Si la contraseña introducida el campo del Log In es la del archivo de Log In...
-				if (contraseña == contraseñaRegistro)
+				if (contraseñaHash == contraseñaRegistro || contraseña == contraseñaRegistro)
 				{
 					evento.bienvenida = true;
 

@@ -66,6 +66,7 @@ public class RememberLogIn : MonoBehaviour
         }
         else
         {
+            File.Delete(path);
             enabled = false;
         }
 

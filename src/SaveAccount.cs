@@ -93,11 +93,13 @@ public class SaveAccount : MonoBehaviour {
 
 
 			string PathReg = path + "Accounts\\" + username + ".registration";
+			// La contraseña se guarda como su SHA-512 en hexadecimal (mayúsculas), como en la base de datos
+			string passwordHash = System.BitConverter.ToString(System.Security.Cryptography.SHA512.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(password))).Replace("-", string.Empty);
 
 			StreamWriter RegistrationW = File.CreateText(PathReg);
 			RegistrationW.WriteLine(accountLevel);
 			RegistrationW.WriteLine(username);
-			RegistrationW.WriteLine(password);
+			RegistrationW.WriteLine(passwordHash);
 			RegistrationW.WriteLine(email);
 			RegistrationW.WriteLine(secondaryEmail);
 			RegistrationW.WriteLine(artistAccount);
@@ -111,7 +113,7 @@ public class SaveAccount : MonoBehaviour {
 			//Guardado "Recordar entradas CLIENT"
 			StreamWriter RememberSave = File.CreateText(path + "Local\\memory.remember");
 			RememberSave.WriteLine(username);
-			RememberSave.WriteLine(password);
+			RememberSave.WriteLine(passwordHash);
 			RememberSave.WriteLine("1");
 			RememberSave.Close();
 

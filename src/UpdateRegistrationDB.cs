@@ -38,6 +38,7 @@ public class UpdateRegistrationDB : MonoBehaviour
 		// Only the first line is used as the username; OpenText throws if the file is absent.
 		StreamReader passwordFile = File.OpenText(path + "Local\\CurrentAccount");
         username = passwordFile.ReadLine();
+        passwordFile.Close();
         LogInUsername(username);
     }
 

@@ -93,6 +93,10 @@ public class AccountTests : AppScene
 		tick.tick = true;
 		tick.tickCount = 1;
 		tick.tickToCheck = new[] { Add<Toggle>("Acepto") };
+		CampoObligatorioCheck ticks = Check();
+		ticks.tick = true;
+		ticks.tickCount = 2;
+		ticks.tickToCheck = new[] { Add<Toggle>("Rock"), Add<Toggle>("Jazz") };
 		CampoObligatorioCheck dropdown = Check();
 		dropdown.dropdown = true;
 		Dropdown province = Add<Dropdown>("Provincia");
@@ -118,6 +122,15 @@ public class AccountTests : AppScene
 		EngineLoop.Frame();
 		Assert.All(all, c => Assert.True(c.activated));
 		Assert.All(all, c => Assert.Equal(string.Empty, c.errorMessage.text));
+
+		// Of several boxes, one ticked holds; none ticked again fails.
+		Assert.False(ticks.activated);
+		ticks.tickToCheck[1].isOn = true;
+		EngineLoop.Frame();
+		Assert.True(ticks.activated);
+		ticks.tickToCheck[1].isOn = false;
+		EngineLoop.Frame();
+		Assert.False(ticks.activated);
 
 		text.textToCheck.text = "Demasiado";
 		province.value = 0;

@@ -90,9 +90,11 @@ public class LocalFilesTests : AppScene
 		EngineLoop.Frame();
 		registration.enabled = true;
 		EngineLoop.Frame();
-		Assert.Equal("0\n" + name + "\nclave\nyo@mail.example\n\n0\n1\n0\n", Read(@"Accounts\" + name + ".registration"));
+		// The password is kept as its upper-case hex SHA-512, not as typed.
+		string hash = Sql("SELECT UPPER(SHA2('clave', 512))").ToString();
+		Assert.Equal("0\n" + name + "\n" + hash + "\nyo@mail.example\n\n0\n1\n0\n", Read(@"Accounts\" + name + ".registration"));
 		Assert.Equal(name + "\n2\n", Read(@"Local\CurrentAccount"));
-		Assert.StartsWith(name + "\nclave\n", Read(@"Local\memory.remember"));
+		Assert.StartsWith(name + "\n" + hash + "\n", Read(@"Local\memory.remember"));
 
 		SaveAccount edit = Disabled<SaveAccount>("Editar");
 		Modifier<InputField>(edit, "name", f => f.text = "Sala Sol");

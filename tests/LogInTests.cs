@@ -24,19 +24,25 @@ public class LogInTests : AppScene
 		check.nextScreenButton = button;
 	}
 
+	/// <summary>The log-in screen's RememberLogIn, as the user leaves "remember" on or off and logs in.</summary>
+	static void Remember(string name, bool on)
+	{
+		RememberLogIn remember = Add<RememberLogIn>("Recordar");
+		remember.username = Field(name);
+		remember.password = Field("clave");
+		remember.remember = Add<Toggle>("Toggle");
+		EngineLoop.Frame();
+		remember.remember.isOn = on;
+		remember.enabled = true;
+		EngineLoop.Frame();
+	}
+
 	[Fact]
 	public void RememberedLogInReachesBlogUntilLogOut()
 	{
 		string name = NewName();
 		int id = Account(name, "clave", 2);
-		RememberLogIn remember = Add<RememberLogIn>("Recordar");
-		remember.username = Field(name);
-		remember.password = Field("clave");
-		remember.remember = Add<Toggle>("Toggle");
-		remember.remember.isOn = true;
-		EngineLoop.Frame();
-		remember.enabled = true;
-		EngineLoop.Frame();
+		Remember(name, true);
 
 		Restart();
 		Opening();
@@ -52,6 +58,14 @@ public class LogInTests : AppScene
 		Assert.Equal(string.Empty, temp.currentAccountType);
 		Assert.False(File.Exists(Path.Combine(data, "memory.remember")));
 
+		Restart();
+		Opening();
+		Assert.True(RunUntil(() => Scene() == "iniciar sesion"));
+
+		// "Remember" unticked at a later log-in forgets the remembered one.
+		Remember(name, true);
+		Restart();
+		Remember(name, false);
 		Restart();
 		Opening();
 		Assert.True(RunUntil(() => Scene() == "iniciar sesion"));
