@@ -161,7 +161,10 @@ public class DownloadFiltredList : MonoBehaviour {
 	{
 		Debug.Log("Data saved at path : " + path);
 
+		// Solo la lista guardada lleva a descargar sus perfiles
+		if(path.EndsWith("list.list")){
 			Invoke("DownloadProfiles", 0.1f);
+		}
 	}
 
 	void OnError(string error)

@@ -29,6 +29,12 @@ public class DownloadProfileImage : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 
+        if (www.error != null)
+        {
+            SetDefaultImage();
+            yield break;
+        }
+
         Debug.Log("Image downloaded");
 
         www.LoadImageIntoTexture(texture);

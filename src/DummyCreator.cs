@@ -22,6 +22,12 @@ public class DummyCreator : MonoBehaviour {
 
 	void dummyLoop(){
 
+		// Las listas se suben una sola vez: las llamadas programadas después no repiten la vuelta
+		if(loopStop){
+			return;
+		}
+		loopStop = true;
+
 		for(int cuentaListInt = 1; cuentaListInt <= 2; cuentaListInt++){
 
 			for(int i = 1; i <= 36; i++){

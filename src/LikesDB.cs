@@ -129,6 +129,10 @@ public class LikesDB : MonoBehaviour {
 
 	private void UpdateSearchLikes(string message)
 	{
+		if (message.ToLower().Contains("error"))
+		{
+			return;
+		}
 		if(like)
 		{
 			AS_MySQLFieldMethods.TryToDownload(accountInfo, ownID, RefreshLikeYes);
@@ -141,13 +145,22 @@ public class LikesDB : MonoBehaviour {
 
 	private void RefreshLikeYes(string message)
 	{
-		AS_MySQLFieldMethods.SetFieldValue(accountInfo, "likes_own", _ownLikes + searchID.ToString() + ",");
+		if (message.ToLower().Contains("error"))
+		{
+			return;
+		}
+		AS_MySQLFieldMethods.SetFieldValue(accountInfo, "likes_own", AS_MySQLFieldMethods.GetFieldValue(accountInfo,"likes_own") + searchID.ToString() + ",");
 		AS_MySQLFieldMethods.TryToUpload(accountInfo, ownID, OwnInfoUploaded);
 	}
 
 	private void RefreshLikeNo(string message)
 	{
-		AS_MySQLFieldMethods.SetFieldValue(accountInfo, "likes_own", _ownLikes.Replace(searchID.ToString() + ",",string.Empty));
+		if (message.ToLower().Contains("error"))
+		{
+			return;
+		}
+		// Se quita la entrada entera, no el final de otro ID (15 en 115)
+		AS_MySQLFieldMethods.SetFieldValue(accountInfo, "likes_own", ("," + AS_MySQLFieldMethods.GetFieldValue(accountInfo,"likes_own")).Replace("," + searchID.ToString() + ",", ",").Substring(1));
 		AS_MySQLFieldMethods.TryToUpload(accountInfo, ownID, OwnInfoUploaded);
 	}
 }

@@ -158,6 +158,7 @@ public class StarsDB : MonoBehaviour
 		{
 			if(oldStar == "1"){
 				//Already have my star
+				ShowStars();
 			}
 
 			if(oldStar == "2"){
@@ -240,6 +241,7 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "2"){
 				//Already have my star
+				ShowStars();
 			}
 
 			if(oldStar == "3"){
@@ -322,6 +324,7 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "3"){
 				//Already have my star
+				ShowStars();
 			}
 
 			if(oldStar == "4"){
@@ -404,6 +407,7 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "4"){
 				//Already have my star
+				ShowStars();
 			}
 
 			if(oldStar == "5"){
@@ -486,6 +490,7 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "5"){
 				//Already have my star
+				ShowStars();
 			}
 		}
 		else

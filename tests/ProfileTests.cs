@@ -202,16 +202,18 @@ public class ProfileTests : AppScene
 		int own = LoggedIn(3);
 		int artist = Account(NewName(), "clave", 1);
 		Sql("UPDATE accounts SET likes = 4 WHERE id = @p0", artist);
+		// An id already liked that ends in the artist's stays when the artist's like is taken back.
+		Sql("UPDATE accounts SET likes_own = @p0 WHERE id = @p1", "1" + artist + ",", own);
 		temp.idToSearchProfile = artist.ToString();
 		LikesDB likes = LikesAndStars();
 		Assert.Equal("4", likes.likeField.text);
 		Assert.True(likes.likeButton.interactable);
 		likes.GiveLike();
 		Assert.Equal("5", likes.likeField.text);
-		Assert.Equal("5|" + artist + ",", Sql("SELECT CONCAT((SELECT likes FROM accounts WHERE id = @p0), '|', likes_own) FROM accounts WHERE id = @p1", artist, own));
+		Assert.Equal("5|1" + artist + "," + artist + ",", Sql("SELECT CONCAT((SELECT likes FROM accounts WHERE id = @p0), '|', likes_own) FROM accounts WHERE id = @p1", artist, own));
 		likes.GiveLike();
 		Assert.Equal("4", likes.likeField.text);
-		Assert.Equal("4|", Sql("SELECT CONCAT((SELECT likes FROM accounts WHERE id = @p0), '|', likes_own) FROM accounts WHERE id = @p1", artist, own));
+		Assert.Equal("4|1" + artist + ",", Sql("SELECT CONCAT((SELECT likes FROM accounts WHERE id = @p0), '|', likes_own) FROM accounts WHERE id = @p1", artist, own));
 	}
 
 	[Fact]
@@ -335,8 +337,8 @@ public class ProfileTests : AppScene
 		DummyCreator creator = Add<DummyCreator>("Listas");
 		creator.dummer = dummer;
 		EngineLoop.Frame();
-		Object.Destroy(creator.gameObject);
-		EngineLoop.Frame();
+		// The calls that each upload schedules a second later run no second round.
+		Assert.True(System.Threading.Tasks.Task.Run(() => EngineLoop.RunUntil(() => false, 2)).Wait(30000));
 		Assert.Equal(0, new System.IO.FileInfo(Application.persistentDataPath + "/list.list").Length);
 		Assert.True(RunUntil(() => !dummer.IsUploading, 300));
 		WWW last = new WWW("http://www.profiles-server.example/AccountLists/1/36/8/0/7/list.list");
@@ -348,8 +350,15 @@ public class ProfileTests : AppScene
 		dummer.UploadBytes(creator.urlPHP, "Artistas/", first, new byte[] { 1 });
 		dummer.UploadBytes(creator.urlPHP, "Artistas/", second, new byte[] { 2 });
 		Assert.True(RunUntil(() => !dummer.IsUploading));
+		int saved = 0;
+		System.Action<string> count = path => saved++;
+		UploadAndDownload.onSaved += count;
 		DownloadFiltredList download = Lists(40, 4);
+		download.camera.timeOut = 1;
 		Assert.True(RunUntil(() => Scene() == "resultados buscador artista"));
+		UploadAndDownload.onSaved -= count;
+		// The list and its two profiles, each saved once.
+		Assert.Equal(3, saved);
 		Assert.Equal(new[] { first, second }, download.names);
 		Assert.True(System.IO.File.Exists(Application.persistentDataPath + @"/Local\SearchList\Profiles\" + second));
 		Lists(41, 9);
