@@ -18,7 +18,7 @@ public class BackButton : MonoBehaviour {
 	}
 
 	// Update is called once per frame
-	void FixedUpdate () {
+	void Update () {
         if (eventWindow == null) {
             eventWindow = GameObject.FindWithTag("EventWindow");
         }

@@ -12,8 +12,8 @@ public class MapsGetLocation : MonoBehaviour {
 
 	public void SetMap()
 	{
-		// Se quita el espacio de la dirección y se coloca en el centro del mapa y en el marcador
-		addressString = address.text.Replace(" ", string.Empty);
+		// Los espacios de la dirección se pasan como '+', sin juntar las palabras, y la dirección se coloca en el centro del mapa y en el marcador
+		addressString = address.text.Replace(" ", "+");
 		map.centerLocation.address = addressString;
 		map.markers[0].label = label.text.Replace(" ", string.Empty);
 		map.markers[0].locations[0].address = addressString;

@@ -37,7 +37,7 @@ public class MenuOpener : MonoBehaviour {
 		}
 		
 		// Si ya está abierto...
-		if (opened)
+		else if (opened)
 		{
 			if (this.gameObject.transform.position.x >= -position + 0.2f)
 			{

@@ -174,7 +174,7 @@ public class NavigationTests : AppScene
 	}
 
 	[Fact]
-	public void MapShowsTheAddressWithoutSpaces()
+	public void MapShowsTheAddressWithItsWords()
 	{
 		MapsGetLocation location = Add<MapsGetLocation>("Mapa");
 		location.address = Field("Calle Mayor 1");
@@ -183,8 +183,8 @@ public class NavigationTests : AppScene
 		location.map.markers = new[] { new GoogleMapMarker { locations = new[] { new GoogleMapLocation() } } };
 		EngineLoop.Frame();
 		location.SetMap();
-		Assert.Equal("CalleMayor1", location.map.centerLocation.address);
-		Assert.Equal("CalleMayor1", location.map.markers[0].locations[0].address);
+		Assert.Equal("Calle+Mayor+1", location.map.centerLocation.address);
+		Assert.Equal("Calle+Mayor+1", location.map.markers[0].locations[0].address);
 		Assert.Equal("SalaSol", location.map.markers[0].label);
 		Assert.True(location.map.enabled);
 	}
