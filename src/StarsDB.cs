@@ -526,7 +526,7 @@ public class StarsDB : MonoBehaviour
 		}
 		else
 		{
-			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "star_own", _ownStarID.Replace("_" + searchID + ":" + oldStar + ",", string.Empty) + "_" + searchID + ":" + newStar + ",");
+			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "star_own", AS_MySQLFieldMethods.GetFieldValue(accountInfo, "star_own").Replace("_" + searchID + ":" + oldStar + ",", string.Empty) + "_" + searchID + ":" + newStar + ",");
 
 			AS_MySQLFieldMethods.TryToUpload(accountInfo, ownID, OwnInfoUploaded);
 		}
