@@ -120,8 +120,7 @@ public class CreateEvent : MonoBehaviour
 		yield return eventCreate;
 		if (!string.IsNullOrEmpty (eventCreate.error)) {
 			Debug.Log (eventCreate.error);
-		}
-		if (eventCreate.isDone && string.IsNullOrEmpty (eventCreate.error)) {
+		} else if (eventCreate.isDone) {
 			eventoGuardado.gameObject.SetActive (true);
 			Invoke ("CloseEditor", 1f);
 		}
@@ -148,8 +147,7 @@ public class CreateEvent : MonoBehaviour
 		yield return eventEdit;
 		if (!string.IsNullOrEmpty (eventEdit.error)) {
 			Debug.Log (eventEdit.error);
-		}
-		if (eventEdit.isDone && string.IsNullOrEmpty (eventEdit.error)) {
+		} else if (eventEdit.isDone) {
 			eventoGuardado.gameObject.SetActive (true);
 			Invoke ("CloseEditor", 1f);
 		}
@@ -167,8 +165,7 @@ public class CreateEvent : MonoBehaviour
 		yield return eventDelete;
 		if (!string.IsNullOrEmpty (eventDelete.error)) {
 			Debug.Log (eventDelete.error);
-		}
-		if (eventDelete.isDone && string.IsNullOrEmpty (eventDelete.error)) {
+		} else if (eventDelete.isDone) {
 			eventoEliminado.gameObject.SetActive (true);
 			Invoke ("CloseEditor", 1f);
 		}
