@@ -27,11 +27,11 @@ public class StarsDB : MonoBehaviour
 
 	private bool star;
 
-	private int _1;
-	private int _2;
-	private int _3;
-	private int _4;
-	private int _5;
+	private int oneStarCount;
+	private int twoStarCount;
+	private int threeStarCount;
+	private int fourStarCount;
+	private int fiveStarCount;
 
 	public GameObject temp;
 
@@ -119,15 +119,15 @@ public class StarsDB : MonoBehaviour
 		else
 		{
 			//Llenamos campos
-			_1 = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "1_star"));
-			_2 = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "2_star"));
-			_3 = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "3_star"));
-			_4 = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "4_star"));
-			_5 = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "5_star"));
+			oneStarCount = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "1_star"));
+			twoStarCount = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "2_star"));
+			threeStarCount = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "3_star"));
+			fourStarCount = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "4_star"));
+			fiveStarCount = int.Parse(AS_MySQLFieldMethods.GetFieldValue(accountInfo, "5_star"));
 
-			if(_1+_2+_3+_4+_5 != 0)
+			if(oneStarCount+twoStarCount+threeStarCount+fourStarCount+fiveStarCount != 0)
 			{
-				starsOfID =(float)( (_1*1) + (_2*2) + (_3*3) + (_4*4) + (_5*5) )/(_1+_2+_3+_4+_5);
+				starsOfID =(float)( (oneStarCount*1) + (twoStarCount*2) + (threeStarCount*3) + (fourStarCount*4) + (fiveStarCount*5) )/(oneStarCount+twoStarCount+threeStarCount+fourStarCount+fiveStarCount);
 			}
 			else
 			{
@@ -163,50 +163,50 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "2"){
 				//Actualizamos
-				_1++;
-				_2--;
+				oneStarCount++;
+				twoStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "3"){
 				//Actualizamos
-				_1++;
-				_3--;
+				oneStarCount++;
+				threeStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "4"){
 				//Actualizamos
-				_1++;
-				_4--;
+				oneStarCount++;
+				fourStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "5"){
 				//Actualizamos
-				_1++;
-				_5--;
+				oneStarCount++;
+				fiveStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 		}
 		else
 		{
 			//Agregamos star
-			_1++;
+			oneStarCount++;
 
-			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
+			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
 			AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 		}
 	}
@@ -231,11 +231,11 @@ public class StarsDB : MonoBehaviour
 		{
 			if(oldStar == "1"){
 				//Actualizamos
-				_2++;
-				_1--;
+				twoStarCount++;
+				oneStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
@@ -246,40 +246,40 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "3"){
 				//Actualizamos
-				_2++;
-				_3--;
+				twoStarCount++;
+				threeStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "4"){
 				//Actualizamos
-				_2++;
-				_4--;
+				twoStarCount++;
+				fourStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "5"){
 				//Actualizamos
-				_2++;
-				_5--;
+				twoStarCount++;
+				fiveStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 		}
 		else
 		{
 			//Agregamos star
-			_2++;
+			twoStarCount++;
 
-			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
+			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
 			AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 		}
 	}
@@ -304,21 +304,21 @@ public class StarsDB : MonoBehaviour
 		{
 			if(oldStar == "1"){
 				//Actualizamos
-				_3++;
-				_1--;
+				threeStarCount++;
+				oneStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "2"){
 				//Actualizamos
-				_3++;
-				_2--;
+				threeStarCount++;
+				twoStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
@@ -329,30 +329,30 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "4"){
 				//Actualizamos
-				_3++;
-				_4--;
+				threeStarCount++;
+				fourStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "5"){
 				//Actualizamos
-				_3++;
-				_5--;
+				threeStarCount++;
+				fiveStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 		}
 		else
 		{
 			//Agregamos star
-			_3++;
+			threeStarCount++;
 
-			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
+			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
 			AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 		}
 	}
@@ -377,31 +377,31 @@ public class StarsDB : MonoBehaviour
 		{
 			if(oldStar == "1"){
 				//Actualizamos
-				_4++;
-				_1--;
+				fourStarCount++;
+				oneStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "2"){
 				//Actualizamos
-				_4++;
-				_2--;
+				fourStarCount++;
+				twoStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "3"){
 				//Actualizamos
-				_4++;
-				_3--;
+				fourStarCount++;
+				threeStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
@@ -412,20 +412,20 @@ public class StarsDB : MonoBehaviour
 
 			if(oldStar == "5"){
 				//Actualizamos
-				_4++;
-				_5--;
+				fourStarCount++;
+				fiveStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 		}
 		else
 		{
 			//Agregamos star
-			_4++;
+			fourStarCount++;
 
-			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
+			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
 			AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 		}
 	}
@@ -450,41 +450,41 @@ public class StarsDB : MonoBehaviour
 		{
 			if(oldStar == "1"){
 				//Actualizamos
-				_5++;
-				_1--;
+				fiveStarCount++;
+				oneStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", _1.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "1_star", oneStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "2"){
 				//Actualizamos
-				_5++;
-				_2--;
+				fiveStarCount++;
+				twoStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", _2.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "2_star", twoStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "3"){
 				//Actualizamos
-				_5++;
-				_3--;
+				fiveStarCount++;
+				threeStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", _3.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "3_star", threeStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
 			if(oldStar == "4"){
 				//Actualizamos
-				_5++;
-				_4--;
+				fiveStarCount++;
+				fourStarCount--;
 
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
-				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", _4.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
+				AS_MySQLFieldMethods.SetFieldValue(accountInfo, "4_star", fourStarCount.ToString());
 				AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 			}
 
@@ -497,9 +497,9 @@ public class StarsDB : MonoBehaviour
 		{
 			print("Taking...");
 			//Agregamos star
-			_5++;
+			fiveStarCount++;
 
-			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", _5.ToString());
+			AS_MySQLFieldMethods.SetFieldValue(accountInfo, "5_star", fiveStarCount.ToString());
 			AS_MySQLFieldMethods.TryToUpload(accountInfo, searchID, StarGiven);
 		}
 	}
@@ -539,11 +539,11 @@ public class StarsDB : MonoBehaviour
 			b.interactable = true;
 		}
 
-		int get = int.Parse(Math.Round(starsOfID).ToString());
+		int roundedStars = (int)Math.Round(starsOfID);
 
-		print(get + " <======== RATE");
+		print(roundedStars + " <======== RATE");
 
-		if(get == 0)
+		if(roundedStars == 0)
 		{
 			star1.sprite = emptyStar;
 			star2.sprite = emptyStar;
@@ -552,7 +552,7 @@ public class StarsDB : MonoBehaviour
 			star5.sprite = emptyStar;
 		}
 
-		if(get == 1)
+		if(roundedStars == 1)
 		{
 			star1.sprite = fillStar;
 			star2.sprite = emptyStar;
@@ -561,7 +561,7 @@ public class StarsDB : MonoBehaviour
 			star5.sprite = emptyStar;
 		}
 
-		if(get == 2)
+		if(roundedStars == 2)
 		{
 			star1.sprite = fillStar;
 			star2.sprite = fillStar;
@@ -570,7 +570,7 @@ public class StarsDB : MonoBehaviour
 			star5.sprite = emptyStar;
 		}
 
-		if(get == 3)
+		if(roundedStars == 3)
 		{
 			star1.sprite = fillStar;
 			star2.sprite = fillStar;
@@ -579,7 +579,7 @@ public class StarsDB : MonoBehaviour
 			star5.sprite = emptyStar;
 		}
 
-		if(get == 4)
+		if(roundedStars == 4)
 		{
 			star1.sprite = fillStar;
 			star2.sprite = fillStar;
@@ -588,7 +588,7 @@ public class StarsDB : MonoBehaviour
 			star5.sprite = emptyStar;
 		}
 
-		if(get == 5)
+		if(roundedStars == 5)
 		{
 			star1.sprite = fillStar;
 			star2.sprite = fillStar;
