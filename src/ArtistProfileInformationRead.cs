@@ -14,56 +14,51 @@ public class ArtistProfileInformationRead : MonoBehaviour {
 
     public OpenURL url;
 
-    private string supp;
+    private string link;
 
 	// Use this for initialization
 	void Start () {
         
         path = Application.persistentDataPath + "\\";
         StreamReader reader = File.OpenText(path + "Local\\CurrentAccount");
-        string code = reader.ReadLine();
+        string currentAccount = reader.ReadLine();
         reader.Close();
 
         if (name) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             text.text = reader1.ReadLine();
             reader1.Close();
         }
 
         if (type) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
-            string firstString1 = reader1.ReadLine();
+            string line = reader1.ReadLine();
             reader1.Close();
-            int firstInt1 = 0;
-            firstInt1 = int.Parse(firstString1);
-            dropdown.value = firstInt1;
+            dropdown.value = int.Parse(line);
         }
 
         if (style) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
-            string firstString1 = reader1.ReadLine();
+            string line = reader1.ReadLine();
             reader1.Close();
-            int firstInt1 = int.Parse(firstString1);
-            dropdown.value = firstInt1;
+            dropdown.value = int.Parse(line);
         }
 
         if (localidad) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            string firstString1 = reader1.ReadLine();
+            string line = reader1.ReadLine();
             reader1.Close();
-            int firstInt1 = 0;
-            firstInt1 = int.Parse(firstString1);
-            dropdown.value = firstInt1;
+            dropdown.value = int.Parse(line);
         }
 
         if (contactEmail) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -73,23 +68,21 @@ public class ArtistProfileInformationRead : MonoBehaviour {
         }
 
         if (honorary) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            string firstString1 = reader1.ReadLine();
+            string line = reader1.ReadLine();
             reader1.Close();
-            int firstInt1 = 0;
-            firstInt1 = int.Parse(firstString1);
-            dropdown.value = firstInt1;
+            dropdown.value = int.Parse(line);
         }
 
         if (soundEquip) {
             if (!edit)
             {
-                StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+                StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
                 reader1.ReadLine();
                 reader1.ReadLine();
                 reader1.ReadLine();
@@ -108,7 +101,7 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             }
             else
             {
-                StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+                StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
                 reader1.ReadLine();
                 reader1.ReadLine();
                 reader1.ReadLine();
@@ -130,7 +123,7 @@ public class ArtistProfileInformationRead : MonoBehaviour {
         if (soundTec) {
             if (!edit)
             {
-                StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+                StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
                 reader1.ReadLine();
                 reader1.ReadLine();
                 reader1.ReadLine();
@@ -150,7 +143,7 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             }
             else
             {
-                StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+                StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
                 reader1.ReadLine();
                 reader1.ReadLine();
                 reader1.ReadLine();
@@ -171,7 +164,7 @@ public class ArtistProfileInformationRead : MonoBehaviour {
         }
 
         if (aboutYou) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -185,7 +178,7 @@ public class ArtistProfileInformationRead : MonoBehaviour {
         }
 
         if (video) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -195,18 +188,18 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            supp = reader1.ReadLine();
+            link = reader1.ReadLine();
             reader1.Close();
             if (edit) {
-                text.text = supp;
+                text.text = link;
             }
             else {
-                url.URL = supp;
+                url.URL = link;
             }
         }
 
         if (facebook) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -217,20 +210,20 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            supp = reader1.ReadLine();
+            link = reader1.ReadLine();
             reader1.Close();
             if (edit)
             {
-                text.text = supp;
+                text.text = link;
             }
             else
             {
-                url.URL = supp;
+                url.URL = link;
             }
         }
 
         if (twitter) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -242,20 +235,20 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            supp = reader1.ReadLine();
+            link = reader1.ReadLine();
             reader1.Close();
             if (edit)
             {
-                text.text = supp;
+                text.text = link;
             }
             else
             {
-                url.URL = "twitter://user?screen_name=" + supp;
+                url.URL = "twitter://user?screen_name=" + link;
             }
         }
 
         if (instagram) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -268,20 +261,20 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            supp = reader1.ReadLine();
+            link = reader1.ReadLine();
             reader1.Close();
             if (edit)
             {
-                text.text = supp;
+                text.text = link;
             }
             else
             {
-                url.URL = "instagram://user?username=" + supp;
+                url.URL = "instagram://user?username=" + link;
             }
         }
 
         if (google) {
-            StreamReader reader1 = File.OpenText(path + "Accounts\\" + code + ".edit");
+            StreamReader reader1 = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
@@ -295,15 +288,15 @@ public class ArtistProfileInformationRead : MonoBehaviour {
             reader1.ReadLine();
             reader1.ReadLine();
             reader1.ReadLine();
-            supp = reader1.ReadLine();
+            link = reader1.ReadLine();
             reader1.Close();
             if (edit)
             {
-                text.text = supp;
+                text.text = link;
             }
             else
             {
-                url.URL = supp;
+                url.URL = link;
             }
         }
 

@@ -1,4 +1,4 @@
-using  SignInWithGALLALIX		;
+using SignInWithGALLALIX;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -74,7 +74,7 @@ public class GetFieldDB : MonoBehaviour {
 
 	public NextScreenModifer buttonNextScreen;
 
-	private string supp;
+	private string link;
 
 	public string currentID;
 
@@ -230,38 +230,38 @@ public class GetFieldDB : MonoBehaviour {
 
 			if(video)
 			{ 
-				supp = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"youtube");
-				if(edit) { text.text = supp; }
-				else { url.URL = supp; url.StartURL(); }
+				link = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"youtube");
+				if(edit) { text.text = link; }
+				else { url.URL = link; url.StartURL(); }
 
 			}
 
 			if(facebook)
 			{ 
-				supp = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"facebook");
-				if(edit) { text.text = supp; }
-				else { url.URL = supp; url.StartURL();}
+				link = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"facebook");
+				if(edit) { text.text = link; }
+				else { url.URL = link; url.StartURL();}
 			}
 
 			if(twitter)
 			{
-				supp = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"twitter");
-				if(edit) { text.text = supp; }
-				else { url.URL = supp; url.StartURL();}
+				link = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"twitter");
+				if(edit) { text.text = link; }
+				else { url.URL = link; url.StartURL();}
 			}
 
 			if(instagram)
 			{ 
-				supp = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"instagram");
-				if(edit) { text.text = supp; }
-				else { url.URL = supp; url.StartURL();}
+				link = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"instagram");
+				if(edit) { text.text = link; }
+				else { url.URL = link; url.StartURL();}
 			}
 
 			if(google)
 			{ 
-				supp = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"google");
-				if(edit) { text.text = supp; }
-				else { url.URL = supp; url.StartURL();}
+				link = AS_MySQLFieldMethods.GetFieldValue(accountInfo,"google");
+				if(edit) { text.text = link; }
+				else { url.URL = link; url.StartURL();}
 			}
 
 			if(likes)

@@ -5,7 +5,7 @@ using System.IO;
 public class LocalProfileInformationRead : MonoBehaviour {
 
 	private string path;
-	private string supp;
+	private string link;
 	public bool name;
 	public bool type;
 	public bool localidad;
@@ -51,9 +51,7 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			
 			string numType = typeReader.ReadLine();
 			typeReader.Close();
-			int tipo = 0;
-			tipo = int.Parse(numType);
-			dropdown.value = tipo;
+			dropdown.value = int.Parse(numType);
 		}
 		
 		//Localidad
@@ -65,10 +63,7 @@ public class LocalProfileInformationRead : MonoBehaviour {
 
 			string numProvince = localidadReader.ReadLine();
 			localidadReader.Close();
-			int tipo = 0;
-			tipo = int.Parse(numProvince);
-
-			dropdown.value = tipo;
+			dropdown.value = int.Parse(numProvince);
 		}
 		
 		// Dirección
@@ -108,25 +103,22 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			
 			string numHonor = honorariosReader.ReadLine();
 			honorariosReader.Close();
-			int tipoHonor = 0;
-			tipoHonor = int.Parse(numHonor);
-
-			dropdown.value = tipoHonor;
+			dropdown.value = int.Parse(numHonor);
 		}
 		
 		//Aforo
 		if (aforo){
-			StreamReader directionReader = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
+			StreamReader aforoReader = File.OpenText(path + "Accounts\\" + currentAccount + ".edit");
 			//Saltar líneas pre-cargadas
-			directionReader.ReadLine();
-			directionReader.ReadLine();
-			directionReader.ReadLine();
-			directionReader.ReadLine();
-			directionReader.ReadLine();
-			directionReader.ReadLine();
+			aforoReader.ReadLine();
+			aforoReader.ReadLine();
+			aforoReader.ReadLine();
+			aforoReader.ReadLine();
+			aforoReader.ReadLine();
+			aforoReader.ReadLine();
 			
-			text.text = directionReader.ReadLine();
-			directionReader.Close();
+			text.text = aforoReader.ReadLine();
+			aforoReader.Close();
 		}
 		
 		// Equipo de sonido
@@ -258,17 +250,17 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			videoReader.ReadLine();
 			videoReader.ReadLine();
 			videoReader.ReadLine();
-			supp = videoReader.ReadLine();
+			link = videoReader.ReadLine();
 			videoReader.Close();
 			
 			// En función del modo se pondrá un valor u otro
 			if (edit)
 			{
-				text.text = supp;
+				text.text = link;
 			}
 			else
 			{
-				url.URL = supp;
+				url.URL = link;
 			}
 		}
 		
@@ -287,17 +279,17 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			loader.ReadLine();
 			loader.ReadLine();
 			loader.ReadLine();
-			supp = loader.ReadLine();
+			link = loader.ReadLine();
 			loader.Close();
 			
 			// En función del modo se pondrá un valor u otro
 			if (edit)
 			{
-				text.text = supp;
+				text.text = link;
 			}
 			else
 			{
-				url.URL = supp;
+				url.URL = link;
 			}
 		}
 		
@@ -317,17 +309,17 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			loader.ReadLine();
 			loader.ReadLine();
 			loader.ReadLine();
-			supp = loader.ReadLine();
+			link = loader.ReadLine();
 			loader.Close();
 			
 			// En función del modo se pondrá un valor u otro
 			if (edit)
 			{
-				text.text = supp;
+				text.text = link;
 			}
 			else
 			{
-				url.URL = "twitter://user?screen_name=" + supp;
+				url.URL = "twitter://user?screen_name=" + link;
 			}
 		}
 		
@@ -348,17 +340,17 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			loader.ReadLine();
 			loader.ReadLine();
 			loader.ReadLine();
-			supp = loader.ReadLine();
+			link = loader.ReadLine();
 			loader.Close();
 			
 			// En función del modo se pondrá un valor u otro
 			if (edit)
 			{
-				text.text = supp;
+				text.text = link;
 			}
 			else
 			{
-				url.URL = "instagram://user?username=" + supp;
+				url.URL = "instagram://user?username=" + link;
 			}
 		}
 		
@@ -380,17 +372,17 @@ public class LocalProfileInformationRead : MonoBehaviour {
 			loader.ReadLine();
 			loader.ReadLine();
 			loader.ReadLine();
-			supp = loader.ReadLine();
+			link = loader.ReadLine();
 			loader.Close();
 			
 			// En función del modo se pondrá un valor u otro
 			if (edit)
 			{
-				text.text = supp;
+				text.text = link;
 			}
 			else
 			{
-				url.URL = supp;
+				url.URL = link;
 			}
 		}
 		
