@@ -38,192 +38,192 @@ public class BackButton : MonoBehaviour {
             escPressed = true;
             Invoke("Unpress", 1f);
             if (!menu.opened) {
-                TempStoreData templateTemp = temp.gameObject.GetComponent<TempStoreData>();
-                if (templateTemp.pastScene != templateTemp.pastPastScene)
+                TempStoreData tempData = temp.gameObject.GetComponent<TempStoreData>();
+                if (tempData.pastScene != tempData.pastPastScene)
                 {
-                    if (templateTemp.pastScene.Contains("ajustes"))
+                    if (tempData.pastScene.Contains("ajustes"))
                     {
                         nextScreen.ajustes = true;
-                        templateTemp.SceneHistorialBack();
+                        tempData.SceneHistorialBack();
                         camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                         camera.enabled = true;
                     }
-                    else if (templateTemp.pastScene.Contains("bienvenida"))
+                    else if (tempData.pastScene.Contains("bienvenida"))
                     {
                         nextScreen.bienvenida = true;
-                        templateTemp.SceneHistorialBack();
+                        tempData.SceneHistorialBack();
                         camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                         camera.enabled = true;
                     }
-                    else if (templateTemp.pastScene.Contains("blog"))
+                    else if (tempData.pastScene.Contains("blog"))
                     {
                         nextScreen.blog = true;
-                        templateTemp.SceneHistorialBack();
+                        tempData.SceneHistorialBack();
                         camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                         camera.enabled = true;
                     }
-                    else if (templateTemp.pastScene.Contains("buscador") && !templateTemp.pastScene.Contains("resultados"))
+                    else if (tempData.pastScene.Contains("buscador") && !tempData.pastScene.Contains("resultados"))
                     {
-                        if (templateTemp.pastScene.Contains("artista"))
+                        if (tempData.pastScene.Contains("artista"))
                         {
                             nextScreen.buscadorArtista = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
-                        else if (templateTemp.pastScene.Contains("eventos"))
+                        else if (tempData.pastScene.Contains("eventos"))
                         {
                             nextScreen.buscadorEventos = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
-                        else if (templateTemp.pastScene.Contains("local"))
+                        else if (tempData.pastScene.Contains("local"))
                         {
                             nextScreen.buscadorLocal = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
                         else
                         {
                             nextScreen.buscador = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
                     }
-                    else if (templateTemp.pastScene.Contains("crear cuenta"))
+                    else if (tempData.pastScene.Contains("crear cuenta"))
                     {
 
                     }
-                    else if (templateTemp.pastScene.Contains("editar"))
+                    else if (tempData.pastScene.Contains("editar"))
                     {
-                        if (templateTemp.pastScene.Contains("calendario"))
+                        if (tempData.pastScene.Contains("calendario"))
                         {
                             nextScreen.editarCalendario = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
-                        else if (templateTemp.pastScene.Contains("perfil"))
+                        else if (tempData.pastScene.Contains("perfil"))
                         {
-                            if (templateTemp.pastScene.Contains("artista"))
+                            if (tempData.pastScene.Contains("artista"))
                             {
-                                if (templateTemp.pastScene.Contains("first"))
+                                if (tempData.pastScene.Contains("first"))
                                 {
                                     nextScreen.artistaFirst = true;
-                                    templateTemp.SceneHistorialBack();
+                                    tempData.SceneHistorialBack();
                                     camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                     camera.enabled = true;
                                 }
                                 else
                                 {
                                     nextScreen.editarArtista = true;
-                                    templateTemp.SceneHistorialBack();
+                                    tempData.SceneHistorialBack();
                                     camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                     camera.enabled = true;
                                 }
                             }
-                            else if (templateTemp.pastScene.Contains("local"))
+                            else if (tempData.pastScene.Contains("local"))
                             {
-                                if (templateTemp.pastScene.Contains("first"))
+                                if (tempData.pastScene.Contains("first"))
                                 {
                                     nextScreen.localFirst = true;
-                                    templateTemp.SceneHistorialBack();
+                                    tempData.SceneHistorialBack();
                                     camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                     camera.enabled = true;
                                 }
                                 else
                                 {
                                     nextScreen.editarLocal = true;
-                                    templateTemp.SceneHistorialBack();
+                                    tempData.SceneHistorialBack();
                                     camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                     camera.enabled = true;
                                 }
                             }
                         }
                     }
-                    else if (templateTemp.pastScene.Contains("extras"))
+                    else if (tempData.pastScene.Contains("extras"))
                     {
                         nextScreen.extras = true;
-                        templateTemp.SceneHistorialBack();
+                        tempData.SceneHistorialBack();
                         camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                         camera.enabled = true;
                     }
-                    else if (templateTemp.pastScene.Contains("iniciar sesion"))
+                    else if (tempData.pastScene.Contains("iniciar sesion"))
                     {
 
                     }
-                    else if (templateTemp.pastScene.Contains("logo intro"))
+                    else if (tempData.pastScene.Contains("logo intro"))
                     {
 
                     }
-                    else if (templateTemp.pastScene.Contains("perfil"))
+                    else if (tempData.pastScene.Contains("perfil"))
                     {
-                        if (templateTemp.pastScene.Contains("artista"))
+                        if (tempData.pastScene.Contains("artista"))
                         {
-                            if (templateTemp.pastScene.Contains("ver"))
+                            if (tempData.pastScene.Contains("ver"))
                             {
                                 nextScreen.perfilArtistaView = true;
-                                templateTemp.SceneHistorialBack();
+                                tempData.SceneHistorialBack();
                                 camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                 camera.enabled = true;
                             }
                             else
                             {
                                 nextScreen.artista = true;
-                                templateTemp.SceneHistorialBack();
+                                tempData.SceneHistorialBack();
                                 camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                 camera.enabled = true;
                             }
                         }
-                        else if (templateTemp.pastScene.Contains("local"))
+                        else if (tempData.pastScene.Contains("local"))
                         {
-                            if (templateTemp.pastScene.Contains("ver"))
+                            if (tempData.pastScene.Contains("ver"))
                             {
                                 nextScreen.perfilLocalView = true;
-                                templateTemp.SceneHistorialBack();
+                                tempData.SceneHistorialBack();
                                 camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                 camera.enabled = true;
                             }
                             else
                             {
                                 nextScreen.local = true;
-                                templateTemp.SceneHistorialBack();
+                                tempData.SceneHistorialBack();
                                 camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                                 camera.enabled = true;
                             }
                         }
                     }
-                    else if (templateTemp.pastScene.Contains("resultados"))
+                    else if (tempData.pastScene.Contains("resultados"))
                     {
-                        if (templateTemp.pastScene.Contains("artista"))
+                        if (tempData.pastScene.Contains("artista"))
                         {
                             nextScreen.resultadosBuscadorArtista = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
-                        else if (templateTemp.pastScene.Contains("eventos"))
+                        else if (tempData.pastScene.Contains("eventos"))
                         {
                             nextScreen.resultadosBuscadorEventos = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
-                        else if (templateTemp.pastScene.Contains("local"))
+                        else if (tempData.pastScene.Contains("local"))
                         {
                             nextScreen.resultadosBuscadorLocal = true;
-                            templateTemp.SceneHistorialBack();
+                            tempData.SceneHistorialBack();
                             camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                             camera.enabled = true;
                         }
                     }
-                    else if (templateTemp.pastScene.Contains("terminos"))
+                    else if (tempData.pastScene.Contains("terminos"))
                     {
                         nextScreen.terminosLegales = true;
-                        templateTemp.SceneHistorialBack();
+                        tempData.SceneHistorialBack();
                         camera = GameObject.Find("Camera").GetComponent<TimedObjectDestruction>();
                         camera.enabled = true;
                     }
@@ -233,7 +233,7 @@ public class BackButton : MonoBehaviour {
                     PressBack script = minimizeAlert.gameObject.GetComponent<PressBack>();
                     script.StartObject();
                 }
-                if (templateTemp.pastPastScene == string.Empty) {
+                if (tempData.pastPastScene == string.Empty) {
                     PressBack script = minimizeAlert.gameObject.GetComponent<PressBack>();
                     script.StartObject();
                 }

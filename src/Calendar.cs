@@ -174,7 +174,7 @@ public class Calendar : MonoBehaviour {
 
     void UpdateSpot() {
 
-        int aux1 = 1;
+        int dayNumber = 1;
         for (int i = 0; i < Spots.Length; i++)
         {
             Spots[i].text = string.Empty;
@@ -183,11 +183,11 @@ public class Calendar : MonoBehaviour {
         for (int i = 0; i < daysMonth; i++) {
             if (startDay + i < Spots.Length)
             {
-                Spots[startDay + i].text = aux1.ToString();
+                Spots[startDay + i].text = dayNumber.ToString();
             }
 
             monthCorrected = month.ToString();
-            dayCorrected = aux1.ToString();
+            dayCorrected = dayNumber.ToString();
 
             if (monthCorrected.Length == 1) {
                 monthCorrected = "0" + monthCorrected;
@@ -203,7 +203,7 @@ public class Calendar : MonoBehaviour {
                 SpotsButtons[startDay + i].CheckEventExists();
             }
 
-            aux1++;
+            dayNumber++;
         }
     }
 

@@ -9,8 +9,8 @@ public class CreateList : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		StreamWriter CreateList = File.CreateText(Application.persistentDataPath + "/list.list");
-			CreateList.Close();
+		StreamWriter list = File.CreateText(Application.persistentDataPath + "/list.list");
+			list.Close();
 
 	}
 	

@@ -37,16 +37,16 @@ public class CurrentAccount : MonoBehaviour
 			Debug.Log (email);
 			secEmail = reader.ReadLine ();
 			Debug.Log (secEmail);
-			int bool1 = int.Parse (reader.ReadLine ());
-			if (bool1 == 1) {
+			int typeFlag = int.Parse (reader.ReadLine ());
+			if (typeFlag == 1) {
 				type = 1;
 			}
-			bool1 = int.Parse (reader.ReadLine ());
-			if (bool1 == 1) {
+			typeFlag = int.Parse (reader.ReadLine ());
+			if (typeFlag == 1) {
 				type = 2;
 			}
-			bool1 = int.Parse (reader.ReadLine ());
-			if (bool1 == 1) {
+			typeFlag = int.Parse (reader.ReadLine ());
+			if (typeFlag == 1) {
 				type = 3;
 			}
 			reader.Close ();
@@ -60,16 +60,16 @@ public class CurrentAccount : MonoBehaviour
 			pass = reader.ReadLine ();
 			email = reader.ReadLine ();
 			secEmail = reader.ReadLine ();
-			int bool1 = int.Parse (reader.ReadLine ());
-			if (bool1 == 1) {
+			int typeFlag = int.Parse (reader.ReadLine ());
+			if (typeFlag == 1) {
 				type = 1;
 			}
-			bool1 = int.Parse (reader.ReadLine ());
-			if (bool1 == 1) {
+			typeFlag = int.Parse (reader.ReadLine ());
+			if (typeFlag == 1) {
 				type = 2;
 			}
-			bool1 = int.Parse (reader.ReadLine ());
-			if (bool1 == 1) {
+			typeFlag = int.Parse (reader.ReadLine ());
+			if (typeFlag == 1) {
 				type = 3;
 			}
 			reader.Close ();

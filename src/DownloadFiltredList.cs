@@ -69,8 +69,8 @@ public class DownloadFiltredList : MonoBehaviour {
 			fileNames = Directory.GetFiles(path + "Local\\SearchList\\Profiles\\");
 		}
 		
-		foreach(string names in fileNames){
-			File.Delete(names);
+		foreach(string fileName in fileNames){
+			File.Delete(fileName);
 		}
 		
 		
@@ -107,9 +107,9 @@ public class DownloadFiltredList : MonoBehaviour {
 
 		if(tipoDeCuenta == "1"){
 
-		foreach(string names in names){
+		foreach(string profileName in names){
 
-			if(names.Length >= 5 && names != lastName){
+			if(profileName.Length >= 5 && profileName != lastName){
 
 				if(iterator < this.names.Length ){
 					lastName = this.names[iterator];
@@ -119,7 +119,7 @@ public class DownloadFiltredList : MonoBehaviour {
 					}
 				}
 
-				downloader.Download("http://www.profiles-server.example/Artistas/" + names, true);
+				downloader.Download("http://www.profiles-server.example/Artistas/" + profileName, true);
 			}
 		
 		}
@@ -128,9 +128,9 @@ public class DownloadFiltredList : MonoBehaviour {
 		
 		if(tipoDeCuenta == "2"){
 
-			foreach(string names in names){
+			foreach(string profileName in names){
 				
-				if(names.Length >= 5 && names != lastName){
+				if(profileName.Length >= 5 && profileName != lastName){
 					if(iterator < this.names.Length){
 						lastName = this.names[iterator];
 						iterator++;
@@ -139,7 +139,7 @@ public class DownloadFiltredList : MonoBehaviour {
 						}
 					}
 					
-					downloader.Download("http://www.profiles-server.example/Locales/" + names, true);
+					downloader.Download("http://www.profiles-server.example/Locales/" + profileName, true);
 				}
 				
 			}

@@ -44,7 +44,7 @@ public class LogIn : MonoBehaviour {
 			// Se abre el archivo
 			StreamReader reader = File.OpenText(archivo);
 			// Se guardan los valores pre-cargados en cada variable en su orden teórico, dejando la contraseña para el final.
-			string correoElectronico = reader.ReadLine();
+			string nivelCuenta = reader.ReadLine();
 			string nombreCuenta = reader.ReadLine();
 			string contraseñaRegistro = reader.ReadLine();
 			

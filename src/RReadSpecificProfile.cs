@@ -78,8 +78,8 @@ public class RReadSpecificProfile : MonoBehaviour {
 
 			for(int i = 0; i < secondaryObjects.Length; i++){
 				
-				RReadSpecificProfile temp = secondaryObjects[i].gameObject.GetComponent<RReadSpecificProfile>();
-				temp.StartQuery();
+				RReadSpecificProfile secondaryReader = secondaryObjects[i].gameObject.GetComponent<RReadSpecificProfile>();
+				secondaryReader.StartQuery();
 
 			}	
 		}

@@ -80,13 +80,13 @@ public class SearchNameDB : MonoBehaviour
 			string countMessage = similarAccountsInfo.Count.ToString() + " Similar account" + (similarAccountsInfo.Count >= 2 ? "s were" : " was") + " successfully downloaded!\n";
 			Debug.Log(countMessage);
 			// Iterate over all similar account's info here and do something with it!
-			string textV = string.Empty;
+			string similarValues = string.Empty;
 			foreach(string requestedValue in similarAccountsInfo)
 			{
-				textV += requestedValue + " | ";
+				similarValues += requestedValue + " | ";
 			}
-			textV= textV.Remove(textV.Length - 3,3);
-			AS_Methods.Log(this, LogType.Log,"Account System:\nSimilar account Info:\n" + textV);
+			similarValues= similarValues.Remove(similarValues.Length - 3,3);
+			AS_Methods.Log(this, LogType.Log,"Account System:\nSimilar account Info:\n" + similarValues);
 		}
 	}
 

@@ -36,9 +36,9 @@ public class UpdateRegistrationDB : MonoBehaviour
     void ReadName()
     {
 		// Only the first line is used as the username; OpenText throws if the file is absent.
-		StreamReader passwordFile = File.OpenText(path + "Local\\CurrentAccount");
-        username = passwordFile.ReadLine();
-        passwordFile.Close();
+		StreamReader currentAccount = File.OpenText(path + "Local\\CurrentAccount");
+        username = currentAccount.ReadLine();
+        currentAccount.Close();
         LogInUsername(username);
     }
 
