@@ -80,8 +80,8 @@ public class AccountModifer : MonoBehaviour
         // exactly one of the three set to 1.
         if(artistAccount)
         {
-            UnityEngine.UI.Toggle isOn = this.gameObject.GetComponent<UnityEngine.UI.Toggle>();
-            if (isOn.isOn)
+            UnityEngine.UI.Toggle bufferAccountType = this.gameObject.GetComponent<UnityEngine.UI.Toggle>();
+            if (bufferAccountType.isOn)
             {
                 account.artistAccount = 1;
                 account.venueAccount = 0;
@@ -90,8 +90,8 @@ public class AccountModifer : MonoBehaviour
         }
         if (venueAccount)
         {
-            UnityEngine.UI.Toggle isOn = this.gameObject.GetComponent<UnityEngine.UI.Toggle>();
-            if (isOn.isOn)
+            UnityEngine.UI.Toggle bufferAccountType = this.gameObject.GetComponent<UnityEngine.UI.Toggle>();
+            if (bufferAccountType.isOn)
             {
                 account.artistAccount = 0;
                 account.venueAccount = 1;
@@ -100,8 +100,8 @@ public class AccountModifer : MonoBehaviour
         }
         if (publicAccount)
         {
-            UnityEngine.UI.Toggle isOn = this.gameObject.GetComponent<UnityEngine.UI.Toggle>();
-            if (isOn.isOn)
+            UnityEngine.UI.Toggle bufferAccountType = this.gameObject.GetComponent<UnityEngine.UI.Toggle>();
+            if (bufferAccountType.isOn)
             {
                 account.artistAccount = 0;
                 account.venueAccount = 0;
