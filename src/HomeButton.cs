@@ -10,7 +10,7 @@ public class HomeButton : MonoBehaviour {
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");	
 			
-			bool success = currentActivity.Call<bool> ("moveTaskToBack", true);
+			currentActivity.Call<bool> ("moveTaskToBack", true);
 		}
 	
 	}

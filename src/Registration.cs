@@ -3,11 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class Registration : MonoBehaviour
 {
-    public Registration()
-    {
-
-    }
-
     private void Start()
     {  
         SceneManager.LoadScene("crear cuenta");

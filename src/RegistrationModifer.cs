@@ -24,9 +24,9 @@ public class RegistrationModifer : MonoBehaviour
 
     private void Start()
     {
-        path = @Application.persistentDataPath + "\\";
+        path = Application.persistentDataPath + "\\";
 
-        StreamReader currentAccount = File.OpenText(@path + "Local\\CurrentAccount");
+        StreamReader currentAccount = File.OpenText(path + "Local\\CurrentAccount");
 
         name = currentAccount.ReadLine();
         type = currentAccount.ReadLine();
@@ -53,7 +53,7 @@ public class RegistrationModifer : MonoBehaviour
     }
     private void Update()
     {
-        StreamWriter accountFile = File.CreateText(@path + "Accounts\\" + name + ".registration");
+        StreamWriter accountFile = File.CreateText(path + "Accounts\\" + name + ".registration");
         accountFile.WriteLine(admin);
         accountFile.WriteLine(name);
         accountFile.WriteLine(password);

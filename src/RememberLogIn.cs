@@ -56,7 +56,7 @@ public class RememberLogIn : MonoBehaviour
 
         if (remember.isOn)
         {
-            StreamWriter rememberFile = File.CreateText(@path);
+            StreamWriter rememberFile = File.CreateText(path);
             rememberFile.WriteLine(username.text);
             rememberFile.WriteLine(password.text);
             rememberFile.WriteLine("1");

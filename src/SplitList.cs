@@ -28,7 +28,7 @@ public class SplitList : MonoBehaviour {
 
 		
 		if(tempData.profilesToSearch.Length > 1){
-			IDS = tempData.profilesToSearch.Split(";"[0]);
+			IDS = tempData.profilesToSearch.Split(';');
 			FillPage();
 		}else{
 			foundNothing.gameObject.SetActive(true);

@@ -30,8 +30,7 @@ public class UploadProfileImage : MonoBehaviour
         TempStoreData tempStoreData = temp.gameObject.GetComponent<TempStoreData>();
         id = tempStoreData.id;
         intID = int.Parse(id);
-        string ext = ".png";
-        fileName =  intID.ToString() + ext; 
+        fileName = intID.ToString() + ".png";
     }
 
     public void UploadImage()
